@@ -1,0 +1,96 @@
+using System;
+using Xamarin.Forms;
+using Agent2GO.Helpers;
+using Agent2GO.Templates;
+
+namespace Agent2GO.Pages
+{
+    public class MWallPage : Agent2GOPage
+    {
+
+        ToolbarItem tbfilter;
+        string urlPath = "";
+        WebView browser;
+
+
+        public MWallPage(string url)
+        {
+            Agent2GOApp app = Application.Current as Agent2GOApp;
+
+            Title = "Agent2GO";
+            Icon = null;
+
+            urlPath = url;
+
+            browser = new WebView
+            {
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                VerticalOptions = LayoutOptions.FillAndExpand,
+                Source = url
+            };
+
+            var ai = new ActivityIndicator
+            {
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                Color = Color.Black,
+                IsVisible = false
+            };
+
+            Content = new StackLayout
+            {
+                Children = {
+					ai,
+					browser,
+				}
+            };
+
+            ToolbarItems.Add(new ToolbarItem("btnshare", "ico_share.png", () =>
+            {
+                app.MasterPage.OpenDetailPage(new AddWallCommentPage());
+            }));
+
+            tbfilter = new ToolbarItem("btnfilter", "ico_filter.png", () =>
+            {
+                app.MasterPage.OpenDetailPage(new PointSearchPage(null,true));
+            });
+
+            ToolbarItems.Add(tbfilter);
+
+            app.ActivePage = this;
+
+            browser.Navigated += (s, e) =>
+            {
+                ai.IsVisible = false;
+                ai.IsRunning = false;
+            };
+
+            browser.Navigating += (s, e) =>
+            {
+                ai.IsVisible = true;
+                ai.IsRunning = true;
+            };
+
+        }
+
+        public void Refresh()
+        {
+            tbfilter.Icon = (Application.Current as Agent2GOApp).Properties.ContainsKey("sType") ? "ico_filter.png" : "ico_filterav.png";
+
+            string t = "";
+
+            if ((Application.Current as Agent2GOApp).Properties.ContainsKey("sType"))
+            {
+                if ((int)(Application.Current as Agent2GOApp).Properties["sType"] == 0)
+                {
+                    t = "&smid=" + Convert.ToInt32((Application.Current as Agent2GOApp).Properties["sMid"]).ToString();
+                }
+                else
+                {
+                    t = "&spoid=" + Convert.ToInt32((Application.Current as Agent2GOApp).Properties["sMid"]).ToString();
+                }
+            }
+
+            browser.Source = urlPath + "&wgf=" + TextGenerator.RandomString(4) + t;
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using Xamarin.Forms;
+using Agent2GO.Helpers;
+using Agent2GO.Data;
+using Color = Xamarin.Forms.Color;
+
+namespace Agent2GO.Templates
+{
+	public class MenuItemChatTemplate : ViewCell
+	{
+		public MenuItemChatTemplate ()
+		{
+            Image Image = new ImageCircle.Forms.Plugin.Abstractions.CircleImage
+            {
+                WidthRequest=42,HeightRequest=42,BorderColor=Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),FillColor=Xamarin.Forms.Color.Transparent,BorderThickness=1
+            };
+            Image.SetBinding(Image.SourceProperty, new Binding("Avatar"));
+
+            var stackLayout = new StackLayout {Padding=new Thickness(10, 0, 0, 0)};
+            var stackContainer = new StackLayout { Orientation = StackOrientation.Vertical,VerticalOptions = LayoutOptions.Fill };            
+            var innerStack = new StackLayout { Orientation = StackOrientation.Vertical,VerticalOptions=LayoutOptions.Fill };
+            var topInnerStack = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.Fill};
+
+            var lblTitle = new Label {HorizontalOptions = LayoutOptions.Fill,TextColor=Color.Black,FontAttributes=FontAttributes.Bold, FontSize=10 };
+            var lblTime = new Label {HorizontalOptions=LayoutOptions.Fill, TextColor=Color.Gray,HorizontalTextAlignment=TextAlignment.End, FontSize=10 };
+
+            var lblLabel2 = new Label {HeightRequest=50, HorizontalOptions = LayoutOptions.Fill,TextColor=Color.Gray,VerticalOptions=LayoutOptions.Fill, FontSize=10 };
+            lblTime.SetBinding(Label.TextProperty, "Add1");
+            lblTitle.SetBinding(Label.TextProperty, "Description");
+            lblLabel2.SetBinding(Label.TextProperty, "Add2");
+
+            /* Lets set the stack background color to see how it overrides the base ViewCell */
+            stackLayout.BackgroundColor = Color.White;
+
+            /* Lets set out ViewCell property here  */
+            stackContainer.Orientation = StackOrientation.Vertical;
+            stackContainer.VerticalOptions = LayoutOptions.Fill;
+            innerStack.Orientation = StackOrientation.Horizontal;
+            innerStack.VerticalOptions = LayoutOptions.Fill;
+
+            lblTime.HorizontalOptions = LayoutOptions.Fill;
+
+            lblTitle.TextColor = Color.Black;
+            lblTitle.FontAttributes = FontAttributes.Bold;
+            lblTitle.FontSize = 10;
+
+            lblLabel2.TextColor = Color.Gray;
+            lblLabel2.HorizontalOptions = LayoutOptions.Fill;
+            lblLabel2.VerticalOptions = LayoutOptions.Fill;
+            lblLabel2.FontSize = 10;
+            /* Lets Start adding the control in our Layout Container */
+            innerStack.Children.Add(Image);            
+            topInnerStack.Children.Add(lblTitle);
+            topInnerStack.Children.Add(lblTime);
+            stackContainer.Children.Add(topInnerStack);
+            stackContainer.Children.Add(lblLabel2);
+            innerStack.Children.Add(stackContainer);
+
+            /* Lets Add our Innerstack to the main stacklayout */
+            stackLayout.Children.Add(innerStack);
+
+            /* Lets set the stacklayout to ViewCell main View */
+            this.View = stackLayout;
+
+            this.Tapped += delegate {
+                this.View.BackgroundColor = Color.Red;
+                this.View.BackgroundColor = Color.Default;
+            };
+
+		}
+	}
+}

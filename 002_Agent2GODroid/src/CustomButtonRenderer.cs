@@ -1,0 +1,20 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Agent2GO.Controls;
+
+namespace Agent2GO.Droid
+{
+    public class CustomButtonRenderer : ButtonRenderer
+    {
+        public CustomButtonRenderer() : base() { }
+    }
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Maps.Android;
+using Xamarin.Forms.Platform.Android;
+using Agent2GO.Droid.Renderers;
+
+[assembly: ExportRenderer(typeof(Agent2GO.CustomMap), typeof(Agent2GoMapRenderer))]
+namespace Agent2GO.Droid.Renderers
+{
+    public class Agent2GoMapRenderer : MapRenderer
+    {
+    }
+}

@@ -1,0 +1,203 @@
+using System;
+using System.Runtime.CompilerServices;
+using Android.Runtime;
+
+namespace WindowsAzure.Messaging {
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='BaiduNativeRegistration']"
+	[global::Android.Runtime.Register ("com/microsoft/windowsazure/messaging/BaiduNativeRegistration", DoNotGenerateAcw=true)]
+	public partial class BaiduNativeRegistration : global::WindowsAzure.Messaging.Registration {
+		[Register ("mChannelId")]
+		protected string MChannelId {
+			get {
+				if (mChannelId_jfieldId == IntPtr.Zero)
+					mChannelId_jfieldId = JNIEnv.GetFieldID (class_ref, "mChannelId", "Ljava/lang/String;");
+				IntPtr __ret = JNIEnv.GetObjectField (Handle, mChannelId_jfieldId);
+				return JNIEnv.GetString (__ret, JniHandleOwnership.TransferLocalRef);
+			} set {
+				if (mChannelId_jfieldId == IntPtr.Zero)
+					mChannelId_jfieldId = JNIEnv.GetFieldID (class_ref, "mChannelId", "Ljava/lang/String;");
+				IntPtr native_value = JNIEnv.NewString (value);
+				try {
+					JNIEnv.SetField (Handle, mChannelId_jfieldId, native_value);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
+			}
+		}
+
+		[Register ("mUserId")]
+		protected string MUserId {
+			get {
+				if (mUserId_jfieldId == IntPtr.Zero)
+					mUserId_jfieldId = JNIEnv.GetFieldID (class_ref, "mUserId", "Ljava/lang/String;");
+				IntPtr __ret = JNIEnv.GetObjectField (Handle, mUserId_jfieldId);
+				return JNIEnv.GetString (__ret, JniHandleOwnership.TransferLocalRef);
+			} set {
+				if (mUserId_jfieldId == IntPtr.Zero)
+					mUserId_jfieldId = JNIEnv.GetFieldID (class_ref, "mUserId", "Ljava/lang/String;");
+				IntPtr native_value = JNIEnv.NewString (value);
+				try {
+					JNIEnv.SetField (Handle, mUserId_jfieldId, native_value);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
+			}
+		}
+
+		internal new static IntPtr java_class_handle;
+		internal static new IntPtr class_ref {
+			get {
+				return JNIEnv.FindClass ("com/microsoft/windowsazure/messaging/BaiduNativeRegistration", ref java_class_handle);
+			}
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return class_ref; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return typeof (BaiduNativeRegistration); }
+		}
+
+		protected BaiduNativeRegistration (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+		static Delegate cb_getChannelId;
+		static Delegate GetGetChannelIdHandler ()
+		{
+			if (cb_getChannelId == null)
+				cb_getChannelId = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr>) n_GetChannelId);
+			return cb_getChannelId;
+		}
+
+		static IntPtr n_GetChannelId (IntPtr jnienv, IntPtr native__this)
+		{
+			global::WindowsAzure.Messaging.BaiduNativeRegistration __this = global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.BaiduNativeRegistration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			return JNIEnv.NewString (__this.ChannelId);
+		}
+
+		static Delegate cb_getSpecificPayloadNodeName;
+		static Delegate GetGetSpecificPayloadNodeNameHandler ()
+		{
+			if (cb_getSpecificPayloadNodeName == null)
+				cb_getSpecificPayloadNodeName = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr>) n_GetSpecificPayloadNodeName);
+			return cb_getSpecificPayloadNodeName;
+		}
+
+		static IntPtr n_GetSpecificPayloadNodeName (IntPtr jnienv, IntPtr native__this)
+		{
+			global::WindowsAzure.Messaging.BaiduNativeRegistration __this = global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.BaiduNativeRegistration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			return JNIEnv.NewString (__this.SpecificPayloadNodeName);
+		}
+
+		static Delegate cb_getUserId;
+		static Delegate GetGetUserIdHandler ()
+		{
+			if (cb_getUserId == null)
+				cb_getUserId = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr>) n_GetUserId);
+			return cb_getUserId;
+		}
+
+		static IntPtr n_GetUserId (IntPtr jnienv, IntPtr native__this)
+		{
+			global::WindowsAzure.Messaging.BaiduNativeRegistration __this = global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.BaiduNativeRegistration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			return JNIEnv.NewString (__this.UserId);
+		}
+#pragma warning disable 0169
+		static Delegate cb_appendCustomPayload_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_;
+		static IntPtr id_appendCustomPayload_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_;
+
+		static Delegate GetAppendCustomPayload_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_Handler ()
+		{
+			if (cb_appendCustomPayload_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_ == null)
+				cb_appendCustomPayload_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_AppendCustomPayload_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_);
+			return cb_appendCustomPayload_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_;
+		}
+
+		static void n_AppendCustomPayload_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_ (IntPtr jnienv, IntPtr native__this, IntPtr native_doc, IntPtr native_registrationDescription)
+		{
+			global::WindowsAzure.Messaging.BaiduNativeRegistration __this = global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.BaiduNativeRegistration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Org.W3c.Dom.IDocument p0 = global::Java.Lang.Object.GetObject<global::Org.W3c.Dom.IDocument> (native_doc, JniHandleOwnership.DoNotTransfer);
+			global::Org.W3c.Dom.IElement p1 = global::Java.Lang.Object.GetObject<global::Org.W3c.Dom.IElement> (native_registrationDescription, JniHandleOwnership.DoNotTransfer);
+			__this.AppendCustomPayload (p0, p1);
+		}
+#pragma warning restore 0169
+
+#pragma warning disable 0169
+		static Delegate cb_loadCustomXmlData_Lorg_w3c_dom_Element_;
+		static IntPtr id_loadCustomXmlData_Lorg_w3c_dom_Element_;
+
+		static Delegate GetLoadCustomXmlData_Lorg_w3c_dom_Element_Handler ()
+		{
+			if (cb_loadCustomXmlData_Lorg_w3c_dom_Element_ == null)
+				cb_loadCustomXmlData_Lorg_w3c_dom_Element_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_LoadCustomXmlData_Lorg_w3c_dom_Element_);
+			return cb_loadCustomXmlData_Lorg_w3c_dom_Element_;
+		}
+
+		static void n_LoadCustomXmlData_Lorg_w3c_dom_Element_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+		{
+			global::WindowsAzure.Messaging.BaiduNativeRegistration __this = global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.BaiduNativeRegistration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Org.W3c.Dom.IElement p0 = global::Java.Lang.Object.GetObject<global::Org.W3c.Dom.IElement> (native_p0, JniHandleOwnership.DoNotTransfer);
+			__this.LoadCustomXmlData (p0);
+		}
+#pragma warning restore 0169
+
+		static IntPtr mChannelId_jfieldId;
+		static IntPtr mUserId_jfieldId;
+		static IntPtr id_getChannelId;
+
+		public virtual unsafe string ChannelId {
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='BaiduNativeRegistration']/method[@name='getChannelId' and count(parameter)=0]"
+			[Register ("getChannelId", "()Ljava/lang/String;", "GetGetChannelIdHandler")]
+			get {
+				if (id_getChannelId == IntPtr.Zero)
+					id_getChannelId = JNIEnv.GetMethodID (class_ref, "getChannelId", "()Ljava/lang/String;");
+				try {
+
+					if (GetType () == ThresholdType)
+						return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_getChannelId), JniHandleOwnership.TransferLocalRef);
+					else
+						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getChannelId", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
+				} finally {
+				}
+			}
+		}
+
+		static IntPtr id_getSpecificPayloadNodeName;
+		protected override unsafe string SpecificPayloadNodeName {
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='BaiduNativeRegistration']/method[@name='getSpecificPayloadNodeName' and count(parameter)=0]"
+			[Register ("getSpecificPayloadNodeName", "()Ljava/lang/String;", "GetGetSpecificPayloadNodeNameHandler")]
+			get {
+				if (id_getSpecificPayloadNodeName == IntPtr.Zero)
+					id_getSpecificPayloadNodeName = JNIEnv.GetMethodID (class_ref, "getSpecificPayloadNodeName", "()Ljava/lang/String;");
+				try {
+
+					if (GetType () == ThresholdType)
+						return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_getSpecificPayloadNodeName), JniHandleOwnership.TransferLocalRef);
+					else
+						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSpecificPayloadNodeName", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
+				} finally {
+				}
+			}
+		}
+
+		static IntPtr id_getUserId;
+
+		public virtual unsafe string UserId {
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='BaiduNativeRegistration']/method[@name='getUserId' and count(parameter)=0]"
+			[Register ("getUserId", "()Ljava/lang/String;", "GetGetUserIdHandler")]
+			get {
+				if (id_getUserId == IntPtr.Zero)
+					id_getUserId = JNIEnv.GetMethodID (class_ref, "getUserId", "()Ljava/lang/String;");
+				try {
+
+					if (GetType () == ThresholdType)
+						return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_getUserId), JniHandleOwnership.TransferLocalRef);
+					else
+						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getUserId", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
+				} finally {
+				}
+			}
+		}
+
+	}
+}
