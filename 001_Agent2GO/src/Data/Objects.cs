@@ -86,7 +86,8 @@ namespace Agent2GO.Data
     /// </summary>
     public enum MarkerType
     {
-        Poi, User, Step, Event=5, Warn=6
+        Poi, User, Step, Event=5, Warn=6,
+        POI = Poi, Merch = User, Bubble = Poi, Point = Step
     }
 
     public class MapPin : TKCustomMapPin
@@ -235,7 +236,8 @@ namespace Agent2GO.Data
     /// </summary>
     public enum CardStatus
     {
-        Alert, Completed, Unresolved
+        Alert, Completed, Unresolved,
+        Pending = Alert
     }
 
     

@@ -19,7 +19,7 @@ namespace Agent2GO.Pages
         private int id = -1;
         private int merchid = -1;
         private int poiid = -1;
-        public AddDutyPage(bool pIsMerch, int pRecId, int pId, DutyData data)
+        public AddDutyPage(bool pIsMerch, int pRecId, int pId = -1, DutyData data = null)
         {
 
             app = Application.Current as Agent2GOApp;

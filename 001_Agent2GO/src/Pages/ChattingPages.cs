@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Agent2GO.Helpers;
 using Xamarin.Forms;
+using Color = Xamarin.Forms.Color;
 using Acr.UserDialogs;
 using System.Threading.Tasks;
 using TK.CustomMap;

@@ -1,5 +1,6 @@
 using System;
 using Xamarin.Forms;
+using Color = Xamarin.Forms.Color;
 using Agent2GO.Helpers;
 using Agent2GO.Templates;
 

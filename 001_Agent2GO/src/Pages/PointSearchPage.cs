@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TK.CustomMap;
 using Xamarin.Forms;
+using Color = Xamarin.Forms.Color;
 using Xamarin.Forms.Maps;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;

@@ -7,7 +7,6 @@ using Xamarin.Forms;
 using Agent2GO.Helpers;
 
 using Agent2GO.Templates;
-using Agent2GO.Views;
 
 using Acr.UserDialogs;
 
