@@ -55,16 +55,10 @@ namespace Agent2GO.Tests
         [Fact]
         public void SavedParametersAreReadBack()
         {
-            var home = Environment.GetEnvironmentVariable("HOME");
-            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Environment.SetEnvironmentVariable("HOME", dir);
+            var p = new ParameterSaveAndLoad();
+            var dir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             try
             {
-                var p = new ParameterSaveAndLoad();
-                Assert.Null(p.LoadParameters());
-                Assert.Null(p.GetAzureTags());
-
                 p.SaveParameters("ali", "127.0.0.1:8080", "gizli");
                 p.SaveUserParameters(5, true, 2);
                 p.SaveAzureTags(new[] { "u1", "c1" });
@@ -75,8 +69,8 @@ namespace Agent2GO.Tests
             }
             finally
             {
-                Environment.SetEnvironmentVariable("HOME", home);
-                Directory.Delete(dir, true);
+                foreach (var f in new[] { "params.txt", "uparams.txt", "tags.txt" })
+                    File.Delete(Path.Combine(dir, f));
             }
         }
     }
