@@ -80,8 +80,8 @@ namespace Agent2GO.Droid
 			if (((MainActivity)activity).IsWaitingForAzureRegister && AppAzureManager.DefaultManager.Tags != null)
 			{
 				//Push Notif
-				GCM.Client.GcmService.Initialize(activity);
-				GCM.Client.GcmService.Register(activity);
+				GcmService.Initialize(activity);
+				GcmService.Register(activity);
 				((MainActivity)activity).IsWaitingForAzureRegister = false;
 			}
 		}
@@ -188,7 +188,7 @@ namespace Agent2GO.Droid
 		{
 			List<MarkerData> markerData = new List<MarkerData>();
 
-			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((string)(webService.GetMapMarkers(pCId, pUserId, pLat, pLong, pDistance)))))
+			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((webService.GetMapMarkers(pCId, pUserId, pLat, pLong, pDistance)))))
 				if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
 				{
 					for (int i = ds.Tables[0].Rows.Count, x = 0; x < i; x++)
@@ -238,7 +238,7 @@ namespace Agent2GO.Droid
 		public List<MarkerCoords> GetUserCoords(int pCId, int pUserId, DateTime pDate)
 		{
 			List<MarkerCoords> pointData = new List<MarkerCoords>();
-			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((string)(webService.GetUserCoordsEx(pCId, pUserId, pDate)))))
+			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((webService.GetUserCoordsEx(pCId, pUserId, pDate)))))
 			{
 				if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
 				{
@@ -296,7 +296,7 @@ namespace Agent2GO.Droid
 		{
 			List<Data.User> callData = new List<Data.User>();
 
-			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((string)(webService.GetPoiCallPerson(pCId, pPoiId)))))
+			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((webService.GetPoiCallPerson(pCId, pPoiId)))))
 				if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
 				{
 					for (int i = ds.Tables[0].Rows.Count, x = 0; x < i; x++)
@@ -318,7 +318,7 @@ namespace Agent2GO.Droid
 		{
 			List<MapPin> pinData = new List<MapPin>();
 
-			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((string)(webService.GetSearchResult(pCId, pUserId, pSearchStr, pType, pLat, pLong)))))
+			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((webService.GetSearchResult(pCId, pUserId, pSearchStr, pType, pLat, pLong)))))
 				if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
 				{
 					for (int i = ds.Tables[0].Rows.Count, x = 0; x < i; x++)
@@ -728,7 +728,7 @@ namespace Agent2GO.Droid
 		{
 			List<Data.User> merchData = new List<Data.User>();
 
-			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((string)(webService.GetPoiRouteMerchs(pCId, pPoiId)))))
+			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((webService.GetPoiRouteMerchs(pCId, pPoiId)))))
 				if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
 				{
 					for (int i = ds.Tables[0].Rows.Count, x = 0; x < i; x++)
@@ -750,7 +750,7 @@ namespace Agent2GO.Droid
 		{
 			List<Poi> poiData = new List<Poi>();
 
-			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((string)(webService.GetMerchRouteCustomers(pCId, pUserId)))))
+			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((webService.GetMerchRouteCustomers(pCId, pUserId)))))
 				if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
 				{
 					for (int i = ds.Tables[0].Rows.Count, x = 0; x < i; x++)
@@ -771,7 +771,7 @@ namespace Agent2GO.Droid
 		{
 			List<MarkerData> markerData = new List<MarkerData>();
 
-			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((string)(webService.GetMarkerDataById(pCId, pMarkerId, pTyp)))))
+			using (DataSet ds = DataTools.StringToDataSet((string)DeCompression.ToObject((webService.GetMarkerDataById(pCId, pMarkerId, pTyp)))))
 				if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
 				{
 					for (int i = ds.Tables[0].Rows.Count, x = 0; x < i; x++)
