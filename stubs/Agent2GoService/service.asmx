@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="Agent2GoService.Service, Agent2GoService" %>
