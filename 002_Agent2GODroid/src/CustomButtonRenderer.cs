@@ -9,8 +9,9 @@ using Android.Graphics.Drawables;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using Agent2GO.Controls;
+using Agent2GO.Templates;
 
+[assembly: ExportRenderer(typeof(Agent2GOButton), typeof(Agent2GO.Droid.CustomButtonRenderer))]
 namespace Agent2GO.Droid
 {
     public class CustomButtonRenderer : ButtonRenderer

@@ -20,8 +20,8 @@ namespace Agent2GO.Droid
         {
             var cs = ConnectionString.CreateUsingSharedAccessKeyWithListenAccess(
                             new Java.Net.URI("sb://agent-push.servicebus.example/"),
-                            "<SHARED_ACCESS_LISTEN_KEY>");
-            hub = new NotificationHub("<NOTIFICATION_HUB_NAME>", cs, context);
+                            context.Resources.GetString(Resource.String.hub_listen_key));
+            hub = new NotificationHub(context.Resources.GetString(Resource.String.hub_name), cs, context);
 
         }
         public static void Register(Context Context)

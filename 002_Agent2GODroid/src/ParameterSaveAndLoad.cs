@@ -5,6 +5,7 @@ using System.Linq;
 using Acr.UserDialogs;
 using Agent2GO.Helpers;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Agent2GO.Droid.ParameterSaveAndLoad))]
 namespace Agent2GO.Droid
 {
     public class ParameterSaveAndLoad : IParameterSaveAndLoad

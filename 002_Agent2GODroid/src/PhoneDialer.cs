@@ -6,6 +6,7 @@ using Android.Telephony;
 using Agent2GO.Data;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(Agent2GO.Droid.PhoneDialer))]
 namespace Agent2GO.Droid
 {
     public class PhoneDialer : IDialer

@@ -406,6 +406,42 @@ namespace WindowsAzure.Messaging {
 			__this.AppendTagsNode (__doc, __registrationDescription);
 		}
 
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='Registration']/method[@name='appendNodeWithValue' and count(parameter)=4]"
+		[Register ("appendNodeWithValue", "(Lorg/w3c/dom/Document;Lorg/w3c/dom/Element;Ljava/lang/String;Ljava/lang/String;)V", "GetAppendNodeWithValue_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_Ljava_lang_String_Ljava_lang_String_Handler")]
+		protected virtual unsafe void AppendNodeWithValue (Org.W3c.Dom.IDocument doc, Org.W3c.Dom.IElement targetElement, string nodeName, string value)
+		{
+			if (id_appendNodeWithValue_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_Ljava_lang_String_Ljava_lang_String_ == IntPtr.Zero)
+				id_appendNodeWithValue_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_Ljava_lang_String_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "appendNodeWithValue", "(Lorg/w3c/dom/Document;Lorg/w3c/dom/Element;Ljava/lang/String;Ljava/lang/String;)V");
+			IntPtr native_nodeName = JNIEnv.NewString (nodeName);
+			IntPtr native_value = JNIEnv.NewString (value);
+			try {
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_appendNodeWithValue_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_Ljava_lang_String_Ljava_lang_String_, new JValue (doc), new JValue (targetElement), new JValue (native_nodeName), new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "appendNodeWithValue", "(Lorg/w3c/dom/Document;Lorg/w3c/dom/Element;Ljava/lang/String;Ljava/lang/String;)V"), new JValue (doc), new JValue (targetElement), new JValue (native_nodeName), new JValue (native_value));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_nodeName);
+				JNIEnv.DeleteLocalRef (native_value);
+			}
+		}
+
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='Registration']/method[@name='appendTagsNode' and count(parameter)=2]"
+		[Register ("appendTagsNode", "(Lorg/w3c/dom/Document;Lorg/w3c/dom/Element;)V", "GetAppendTagsNode_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_Handler")]
+		protected virtual unsafe void AppendTagsNode (Org.W3c.Dom.IDocument doc, Org.W3c.Dom.IElement registrationDescription)
+		{
+			if (id_appendTagsNode_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_ == IntPtr.Zero)
+				id_appendTagsNode_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_ = JNIEnv.GetMethodID (class_ref, "appendTagsNode", "(Lorg/w3c/dom/Document;Lorg/w3c/dom/Element;)V");
+			try {
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_appendTagsNode_Lorg_w3c_dom_Document_Lorg_w3c_dom_Element_, new JValue (doc), new JValue (registrationDescription));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "appendTagsNode", "(Lorg/w3c/dom/Document;Lorg/w3c/dom/Element;)V"), new JValue (doc), new JValue (registrationDescription));
+			} finally {
+			}
+		}
+
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='Registration']/method[@name='getRegistrationType' and count(parameter)=0]"
 		[Register ("getRegistrationType", "()Lcom/microsoft/windowsazure/messaging/Registration$RegistrationType;", "GetGetRegistrationTypeHandler")]
 		public virtual unsafe global::WindowsAzure.Messaging.Registration.RegistrationType GetRegistrationType ()

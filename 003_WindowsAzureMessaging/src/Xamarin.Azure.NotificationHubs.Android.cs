@@ -60,6 +60,26 @@ namespace WindowsAzure.Messaging
 
 		static IntPtr id_ctor_Ljava_lang_String_Ljava_lang_String_Landroid_content_Context_;
 
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='NotificationHub']/constructor[@name='NotificationHub' and count(parameter)=3 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='android.content.Context']]"
+		[Register (".ctor", "(Ljava/lang/String;Ljava/lang/String;Landroid/content/Context;)V", "")]
+		public unsafe NotificationHub (string notificationHubPath, string connectionString, global::Android.Content.Context context)
+			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		{
+			if (Handle != IntPtr.Zero)
+				return;
+
+			IntPtr native_notificationHubPath = JNIEnv.NewString (notificationHubPath);
+			IntPtr native_connectionString = JNIEnv.NewString (connectionString);
+			try {
+				if (id_ctor_Ljava_lang_String_Ljava_lang_String_Landroid_content_Context_ == IntPtr.Zero)
+					id_ctor_Ljava_lang_String_Ljava_lang_String_Landroid_content_Context_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Ljava/lang/String;Ljava/lang/String;Landroid/content/Context;)V");
+				SetHandle (JNIEnv.NewObject (class_ref, id_ctor_Ljava_lang_String_Ljava_lang_String_Landroid_content_Context_, new JValue (native_notificationHubPath), new JValue (native_connectionString), new JValue (context)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_notificationHubPath);
+				JNIEnv.DeleteLocalRef (native_connectionString);
+			}
+		}
+
 		/// <summary>
 		/// Delegate for Java-to-managed calls of getConnectionString; the getter's Register
 		/// attribute names GetGetConnectionStringHandler as the place to obtain it.
@@ -141,6 +161,21 @@ namespace WindowsAzure.Messaging
 				} finally {
 				}
 			}
+			[Register ("setConnectionString", "(Ljava/lang/String;)V", "GetSetConnectionString_Ljava_lang_String_Handler")]
+			set {
+				if (id_setConnectionString_Ljava_lang_String_ == IntPtr.Zero)
+					id_setConnectionString_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setConnectionString", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setConnectionString_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setConnectionString", "(Ljava/lang/String;)V"), new JValue (native_value));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
+			}
 		}
 
 		static Delegate cb_getNotificationHubPath;
@@ -200,6 +235,21 @@ namespace WindowsAzure.Messaging
 				} finally {
 				}
 			}
+			[Register ("setNotificationHubPath", "(Ljava/lang/String;)V", "GetSetNotificationHubPath_Ljava_lang_String_Handler")]
+			set {
+				if (id_setNotificationHubPath_Ljava_lang_String_ == IntPtr.Zero)
+					id_setNotificationHubPath_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setNotificationHubPath", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setNotificationHubPath_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNotificationHubPath", "(Ljava/lang/String;)V"), new JValue (native_value));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
+			}
 		}
 
 		/// <summary>
@@ -241,6 +291,29 @@ namespace WindowsAzure.Messaging
 
 		static IntPtr id_register_Ljava_lang_String_arrayLjava_lang_String_;
 
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='NotificationHub']/method[@name='register' and count(parameter)=2]"
+		[Register ("register", "(Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/Registration;", "GetRegister_Ljava_lang_String_arrayLjava_lang_String_Handler")]
+		public virtual unsafe global::WindowsAzure.Messaging.Registration Register (string pnsHandle, params string[] tags)
+		{
+			if (id_register_Ljava_lang_String_arrayLjava_lang_String_ == IntPtr.Zero)
+				id_register_Ljava_lang_String_arrayLjava_lang_String_ = JNIEnv.GetMethodID (class_ref, "register", "(Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/Registration;");
+			IntPtr native_pnsHandle = JNIEnv.NewString (pnsHandle);
+			IntPtr native_tags = JNIEnv.NewArray (tags);
+			try {
+
+				if (GetType () == ThresholdType)
+					return global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.Registration> (JNIEnv.CallObjectMethod  (Handle, id_register_Ljava_lang_String_arrayLjava_lang_String_, new JValue (native_pnsHandle), new JValue (native_tags)), JniHandleOwnership.TransferLocalRef);
+				else
+					return global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.Registration> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "register", "(Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/Registration;"), new JValue (native_pnsHandle), new JValue (native_tags)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				if (tags != null) {
+					JNIEnv.CopyArray (native_tags, tags);
+				}
+				JNIEnv.DeleteLocalRef (native_pnsHandle);
+				JNIEnv.DeleteLocalRef (native_tags);
+			}
+		}
+
 		static Delegate cb_registerBaidu_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetRegisterBaidu_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_Handler ()
@@ -268,6 +341,31 @@ namespace WindowsAzure.Messaging
 #pragma warning restore 0169
 
 		static IntPtr id_registerBaidu_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_;
+
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='NotificationHub']/method[@name='registerBaidu' and count(parameter)=3]"
+		[Register ("registerBaidu", "(Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/Registration;", "GetRegisterBaidu_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_Handler")]
+		public virtual unsafe global::WindowsAzure.Messaging.Registration RegisterBaidu (string userId, string channelId, params string[] tags)
+		{
+			if (id_registerBaidu_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_ == IntPtr.Zero)
+				id_registerBaidu_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_ = JNIEnv.GetMethodID (class_ref, "registerBaidu", "(Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/Registration;");
+			IntPtr native_userId = JNIEnv.NewString (userId);
+			IntPtr native_channelId = JNIEnv.NewString (channelId);
+			IntPtr native_tags = JNIEnv.NewArray (tags);
+			try {
+
+				if (GetType () == ThresholdType)
+					return global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.Registration> (JNIEnv.CallObjectMethod  (Handle, id_registerBaidu_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_, new JValue (native_userId), new JValue (native_channelId), new JValue (native_tags)), JniHandleOwnership.TransferLocalRef);
+				else
+					return global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.Registration> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "registerBaidu", "(Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/Registration;"), new JValue (native_userId), new JValue (native_channelId), new JValue (native_tags)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				if (tags != null) {
+					JNIEnv.CopyArray (native_tags, tags);
+				}
+				JNIEnv.DeleteLocalRef (native_userId);
+				JNIEnv.DeleteLocalRef (native_channelId);
+				JNIEnv.DeleteLocalRef (native_tags);
+			}
+		}
 
 		/// <summary>
 		/// Delegate type lists seven IntPtr slots: the JNI environment, the object, five arguments,
@@ -304,6 +402,35 @@ namespace WindowsAzure.Messaging
 
 		static IntPtr id_registerBaiduTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_;
 
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='NotificationHub']/method[@name='registerBaiduTemplate' and count(parameter)=5]"
+		[Register ("registerBaiduTemplate", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/TemplateRegistration;", "GetRegisterBaiduTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_Handler")]
+		public virtual unsafe global::WindowsAzure.Messaging.TemplateRegistration RegisterBaiduTemplate (string userId, string channelId, string templateName, string template, params string[] tags)
+		{
+			if (id_registerBaiduTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_ == IntPtr.Zero)
+				id_registerBaiduTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_ = JNIEnv.GetMethodID (class_ref, "registerBaiduTemplate", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/TemplateRegistration;");
+			IntPtr native_userId = JNIEnv.NewString (userId);
+			IntPtr native_channelId = JNIEnv.NewString (channelId);
+			IntPtr native_templateName = JNIEnv.NewString (templateName);
+			IntPtr native_template = JNIEnv.NewString (template);
+			IntPtr native_tags = JNIEnv.NewArray (tags);
+			try {
+
+				if (GetType () == ThresholdType)
+					return global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.TemplateRegistration> (JNIEnv.CallObjectMethod  (Handle, id_registerBaiduTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_, new JValue (native_userId), new JValue (native_channelId), new JValue (native_templateName), new JValue (native_template), new JValue (native_tags)), JniHandleOwnership.TransferLocalRef);
+				else
+					return global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.TemplateRegistration> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "registerBaiduTemplate", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/TemplateRegistration;"), new JValue (native_userId), new JValue (native_channelId), new JValue (native_templateName), new JValue (native_template), new JValue (native_tags)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				if (tags != null) {
+					JNIEnv.CopyArray (native_tags, tags);
+				}
+				JNIEnv.DeleteLocalRef (native_userId);
+				JNIEnv.DeleteLocalRef (native_channelId);
+				JNIEnv.DeleteLocalRef (native_templateName);
+				JNIEnv.DeleteLocalRef (native_template);
+				JNIEnv.DeleteLocalRef (native_tags);
+			}
+		}
+
 		static Delegate cb_registerTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetRegisterTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_Handler ()
@@ -332,6 +459,33 @@ namespace WindowsAzure.Messaging
 #pragma warning restore 0169
 
 		static IntPtr id_registerTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_;
+
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='NotificationHub']/method[@name='registerTemplate' and count(parameter)=4]"
+		[Register ("registerTemplate", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/TemplateRegistration;", "GetRegisterTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_Handler")]
+		public virtual unsafe global::WindowsAzure.Messaging.TemplateRegistration RegisterTemplate (string pnsHandle, string templateName, string template, params string[] tags)
+		{
+			if (id_registerTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_ == IntPtr.Zero)
+				id_registerTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_ = JNIEnv.GetMethodID (class_ref, "registerTemplate", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/TemplateRegistration;");
+			IntPtr native_pnsHandle = JNIEnv.NewString (pnsHandle);
+			IntPtr native_templateName = JNIEnv.NewString (templateName);
+			IntPtr native_template = JNIEnv.NewString (template);
+			IntPtr native_tags = JNIEnv.NewArray (tags);
+			try {
+
+				if (GetType () == ThresholdType)
+					return global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.TemplateRegistration> (JNIEnv.CallObjectMethod  (Handle, id_registerTemplate_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_arrayLjava_lang_String_, new JValue (native_pnsHandle), new JValue (native_templateName), new JValue (native_template), new JValue (native_tags)), JniHandleOwnership.TransferLocalRef);
+				else
+					return global::Java.Lang.Object.GetObject<global::WindowsAzure.Messaging.TemplateRegistration> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "registerTemplate", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;[Ljava/lang/String;)Lcom/microsoft/windowsazure/messaging/TemplateRegistration;"), new JValue (native_pnsHandle), new JValue (native_templateName), new JValue (native_template), new JValue (native_tags)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				if (tags != null) {
+					JNIEnv.CopyArray (native_tags, tags);
+				}
+				JNIEnv.DeleteLocalRef (native_pnsHandle);
+				JNIEnv.DeleteLocalRef (native_templateName);
+				JNIEnv.DeleteLocalRef (native_template);
+				JNIEnv.DeleteLocalRef (native_tags);
+			}
+		}
 
 		/// <summary>
 		/// Delegate for the void, argument-free unregister callback; it is created on first
@@ -402,6 +556,24 @@ namespace WindowsAzure.Messaging
 
 		static IntPtr id_unregisterAll_Ljava_lang_String_;
 
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='NotificationHub']/method[@name='unregisterAll' and count(parameter)=1]"
+		[Register ("unregisterAll", "(Ljava/lang/String;)V", "GetUnregisterAll_Ljava_lang_String_Handler")]
+		public virtual unsafe void UnregisterAll (string pnsHandle)
+		{
+			if (id_unregisterAll_Ljava_lang_String_ == IntPtr.Zero)
+				id_unregisterAll_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "unregisterAll", "(Ljava/lang/String;)V");
+			IntPtr native_pnsHandle = JNIEnv.NewString (pnsHandle);
+			try {
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_unregisterAll_Ljava_lang_String_, new JValue (native_pnsHandle));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "unregisterAll", "(Ljava/lang/String;)V"), new JValue (native_pnsHandle));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_pnsHandle);
+			}
+		}
+
 		static Delegate cb_unregisterTemplate_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetUnregisterTemplate_Ljava_lang_String_Handler ()
@@ -424,6 +596,24 @@ namespace WindowsAzure.Messaging
 #pragma warning restore 0169
 
 		static IntPtr id_unregisterTemplate_Ljava_lang_String_;
+
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.microsoft.windowsazure.messaging']/class[@name='NotificationHub']/method[@name='unregisterTemplate' and count(parameter)=1]"
+		[Register ("unregisterTemplate", "(Ljava/lang/String;)V", "GetUnregisterTemplate_Ljava_lang_String_Handler")]
+		public virtual unsafe void UnregisterTemplate (string templateName)
+		{
+			if (id_unregisterTemplate_Ljava_lang_String_ == IntPtr.Zero)
+				id_unregisterTemplate_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "unregisterTemplate", "(Ljava/lang/String;)V");
+			IntPtr native_templateName = JNIEnv.NewString (templateName);
+			try {
+
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_unregisterTemplate_Ljava_lang_String_, new JValue (native_templateName));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "unregisterTemplate", "(Ljava/lang/String;)V"), new JValue (native_templateName));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_templateName);
+			}
+		}
 
 	}
 

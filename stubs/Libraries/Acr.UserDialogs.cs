@@ -79,6 +79,6 @@ namespace Acr.UserDialogs
     public static class UserDialogs
     {
         public static IUserDialogs Instance { get; set; } = new UserDialogsImpl();
-        public static void Init(object activity) { }
+        public static void Init(Func<object> topActivityFactory) { }
     }
 }

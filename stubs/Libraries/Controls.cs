@@ -29,6 +29,11 @@ namespace DLToolkit.Forms.Controls
     {
     }
 
+    // The cell that holds one row of flow columns.
+    public class FlowListViewInternalCell : ViewCell
+    {
+    }
+
     public class FlowListView : ListView
     {
         IList flowItemsSource;

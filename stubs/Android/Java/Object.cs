@@ -8,16 +8,23 @@ namespace Java.Lang
 {
     public class Object : IDisposable
     {
-        static readonly Dictionary<IntPtr, Object> peers = new Dictionary<IntPtr, Object>();
+        static readonly Dictionary<IntPtr, object> peers = new Dictionary<IntPtr, object>();
 
         // Set by the JNI runtime stand-in: makes a peer for a handle that has none yet.
-        public static Func<IntPtr, Type, Object> PeerActivator;
+        public static Func<IntPtr, Type, object> PeerActivator;
 
         public Object() { }
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
         {
             SetHandle(handle, transfer);
+        }
+
+        // Keeps a peer that is not a Java.Lang.Object (a Java.Lang.Throwable) findable by its handle.
+        internal static void AddPeer(IntPtr handle, object peer)
+        {
+            if (handle != IntPtr.Zero)
+                lock (peers) peers[handle] = peer;
         }
 
         public IntPtr Handle { get; private set; }
@@ -29,16 +36,25 @@ namespace Java.Lang
         protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
         {
             Handle = value;
-            if (value != IntPtr.Zero)
-                lock (peers) peers[value] = this;
+            AddPeer(value, this);
         }
 
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class
         {
-            return GetObject(handle, transfer, typeof(T)) as T;
+            return GetPeer(handle, typeof(T)) as T;
+        }
+
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class
+        {
+            return GetPeer(handle, typeof(T)) as T;
         }
 
         public static Object GetObject(IntPtr handle, JniHandleOwnership transfer, Type type)
+        {
+            return GetPeer(handle, type) as Object;
+        }
+
+        internal static object GetPeer(IntPtr handle, Type type)
         {
             if (handle == IntPtr.Zero)
                 return null;

@@ -5,6 +5,7 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 
+[assembly: ExportRenderer(typeof(DLToolkit.Forms.Controls.FlowListViewInternalCell), typeof(DLToolkitControlsSamples.Droid.FlowListViewInternalCellRenderer))]
 namespace DLToolkitControlsSamples.Droid
 {
     public class FlowListViewInternalCellRenderer : ViewCellRenderer

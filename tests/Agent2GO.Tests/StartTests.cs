@@ -1,0 +1,23 @@
+using System.Linq;
+using Android.App;
+using Agent2GO.Droid;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Agent2GO.Tests
+{
+    [Collection("Program")]
+    public class StartTests
+    {
+        [Fact]
+        public void StartShowsLoginPageInMainActivity()
+        {
+            var top = Launcher.Program.Start();
+
+            Assert.IsType<MainActivity>(top);
+            Assert.DoesNotContain(Activity.Stack, a => a is SplashActivity);
+            Assert.IsType<Pages.LoginPage>(Xamarin.Forms.Application.Current.MainPage);
+            Assert.IsType<ParameterSaveAndLoad>(DependencyService.Get<Helpers.IParameterSaveAndLoad>());
+        }
+    }
+}
