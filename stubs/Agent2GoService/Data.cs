@@ -15,9 +15,9 @@ namespace Agent2GoService
 {
     public static class Data
     {
-        public static readonly DataSet Db = Load();
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         static readonly string[] Times = { "upd", "cdt", "crt", "sdt", "edt", "rdt" };
+        public static readonly DataSet Db = Load();
 
         static DataSet Load()
         {

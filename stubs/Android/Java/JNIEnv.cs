@@ -75,6 +75,8 @@ namespace Android.Runtime
 
         static JNIEnv()
         {
+            foreach (var registrations in AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("Java.Interop.__TypeRegistrations")).Where(t => t != null))
+                registrations.GetMethod("RegisterPackages").Invoke(null, null);
             Java.Lang.Object.PeerActivator = (handle, type) =>
             {
                 var javaType = GetObject(handle)?.GetType();
@@ -104,7 +106,7 @@ namespace Android.Runtime
         {
             if (value == null)
                 return IntPtr.Zero;
-            if (value is Java.Lang.Object peer)
+            if (value is Java.Lang.Object peer && peer.Handle != IntPtr.Zero)
                 return peer.Handle;
             lock (objects)
             {

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Acr.UserDialogs;
+using Android.OS;
+using Xamarin.Forms;
+using Agent2GO.Templates;
+
+namespace Agent2GO.Tests
+{
+    // Starts the program as the launcher does and works its pages as a user would.
+    static class AppDriver
+    {
+        // The server replacement the tests talk to (.ci/run starts it).
+        public static readonly string Server = Environment.GetEnvironmentVariable("AGENT2GO_SERVER") ?? "127.0.0.1:8080";
+
+        public static Agent2GOApp Start()
+        {
+            ForgetSavedParameters();
+            Launcher.Program.Start();
+            return (Agent2GOApp)Xamarin.Forms.Application.Current;
+        }
+
+        public static void ForgetSavedParameters()
+        {
+            var dir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            foreach (var f in new[] { "params.txt", "uparams.txt", "tags.txt" })
+                File.Delete(Path.Combine(dir, f));
+        }
+
+        // Runs the main thread until the condition holds.
+        public static void RunUntil(Func<bool> condition, int seconds = 30)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > end)
+                    throw new TimeoutException("condition not met");
+                if (!Looper.MainLooper.RunPending())
+                    Thread.Sleep(10);
+            }
+        }
+
+        public static T Find<T>(Element root, Func<T, bool> match = null) where T : Element =>
+            root.Descendants().OfType<T>().FirstOrDefault(e => match == null || match(e));
+
+        public static void Click(Button button) => ((IButtonController)button).SendClicked();
+
+        public static string LastToast => ((UserDialogsImpl)UserDialogs.Instance).LastToast;
+
+        public static Agent2GOApp LogIn(string user, string password)
+        {
+            var app = Start();
+            var login = app.MainPage;
+            var entries = login.Descendants().OfType<Entry>().ToList();
+            entries[0].Text = user;
+            entries[1].Text = password;
+            entries[2].Text = Server;
+            Click(Find<Agent2GOButton>(login));
+            return app;
+        }
+    }
+}
