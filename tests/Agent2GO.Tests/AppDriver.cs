@@ -18,6 +18,7 @@ namespace Agent2GO.Tests
         public static Agent2GOApp Start()
         {
             ForgetSavedParameters();
+            AppAzureManager.DefaultManager.Tags = null; // as in a new process
             Launcher.Program.Start();
             return (Agent2GOApp)Xamarin.Forms.Application.Current;
         }

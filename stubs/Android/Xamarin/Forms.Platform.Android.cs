@@ -139,7 +139,15 @@ namespace Xamarin.Forms.Platform.Android
             Application = application;
             Application.Current = application;
             typeof(Application).GetMethod("SendStart", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(application, null);
-            global::Android.Util.Log.Info("Forms", "MainPage " + application.MainPage?.GetType().FullName);
+            // The platform shows each main page the app sets, which makes it appear.
+            application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(Application.MainPage)) Show(application.MainPage); };
+            Show(application.MainPage);
+        }
+
+        static void Show(Page page)
+        {
+            global::Android.Util.Log.Info("Forms", "MainPage " + page?.GetType().FullName);
+            page?.SendAppearing();
         }
 
         public override void OnBackPressed()
