@@ -138,7 +138,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             Application = application;
             Application.Current = application;
-            typeof(Application).GetMethod("SendStart", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(application, null);
+            typeof(Application).GetMethod("SendStart", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(application, null);
             // The platform shows each main page the app sets, which makes it appear.
             application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(Application.MainPage)) Show(application.MainPage); };
             Show(application.MainPage);

@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Linq;
+using Agent2GO.Data;
+using Agent2GO.Pages;
+using Agent2GO.Templates;
+using TK.CustomMap;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Agent2GO.Tests
+{
+    [Collection("Program")]
+    public class MapTests
+    {
+        [Fact]
+        public void MapShowsMarkersAroundPositionAndNavigatesToSelectedPoi()
+        {
+            Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
+            var app = AppDriver.LogIn("ayse", "ayse123");
+            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
+            var page = (MapPage)((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage;
+            var map = AppDriver.Find<TKCustomMap>(page);
+            AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
+
+            var pins = map.CustomPins.Cast<MapPin>().ToList();
+            var market = pins.Single(p => p.Id == 101);
+            Assert.Equal(MarkerType.POI, market.Type);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, market.Data.IconData.Take(4));
+            Assert.Contains(pins, p => p.Type == MarkerType.User && p.Id == 2);
+            Assert.DoesNotContain(pins, p => p.Id == 104); // Kadıköy lies beyond the distance
+
+            var log = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                map.SelectedPin = market;
+                AppDriver.Click(AppDriver.Find<Agent2GOButton>(page, b => b.Text == app.language.BTN_GO));
+            }
+            finally { Console.SetOut(console); }
+            Assert.Contains("android.intent.action.VIEW dat=geo:0,0?q=41.0365,28.986 (Taksim Market)", log.ToString());
+            AppDriver.ForgetSavedParameters();
+        }
+    }
+}
