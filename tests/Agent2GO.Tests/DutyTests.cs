@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using Agent2GO.Pages;
+using Agent2GO.Templates;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Agent2GO.Tests
+{
+    [Collection("Program")]
+    public class DutyTests
+    {
+        [Fact]
+        public void AddDutyRefusesEmptyFieldsThenShowsInDutyList()
+        {
+            var app = AppDriver.LogIn("ayse", "ayse123");
+            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
+            var master = (MasterAppPage)app.MainPage;
+            var duties = new DutiesPage();
+            master.OpenDetailMenuPage(duties);
+            AppDriver.RunUntil(() => AppDriver.Find<CardView>(duties) != null);
+            var before = duties.Descendants().OfType<CardView>().Count();
+
+            var add = new AddDutyPage(true, 2, -1, null);
+            master.OpenDetailPage(add);
+            add.Descendants().OfType<DatePicker>().Last().Date = DateTime.Today.AddDays(2);
+            var send = AppDriver.Find<Agent2GOButton>(add, b => b.Text == app.language.BTN_SEND);
+            AppDriver.Click(send);
+            AppDriver.RunUntil(() => AppDriver.LastToast?.Contains(app.language.MSG_PLSFILLDATE) == true);
+
+            AppDriver.Find<Entry>(add).Text = "Vitrin kontrolü";
+            AppDriver.Find<Editor>(add).Text = "Vitrindeki fiyat etiketlerini yenileyin.";
+            AppDriver.Click(send);
+            AppDriver.RunUntil(() => duties.Descendants().OfType<CardView>().Count() == before + 1);
+            Assert.NotNull(AppDriver.Find<Label>(duties, l => l.FormattedText?.ToString() == "Vitrin kontrolü"));
+            AppDriver.ForgetSavedParameters();
+        }
+    }
+}
