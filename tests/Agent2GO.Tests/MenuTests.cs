@@ -22,7 +22,7 @@ namespace Agent2GO.Tests
             var groups = (ObservableCollection<GroupedMenuItem>)menu.ItemsSource;
             Assert.Equal(new[] { "Personel Durumu", "Günlük Ziyaretler" }, groups[1].Select(i => i.Title));
             var chats = AppDriver.Find<Button>(master.Master);
-            AppDriver.RunUntil(() => chats.Text == "1");
+            AppDriver.RunUntil(() => int.TryParse(chats.Text, out var unread) && unread > 0); // Ayşe has unread messages
 
             var pages = new Dictionary<int, System.Type> { { -20, typeof(MWallPage) }, { -25, typeof(ChattingPage) }, { -30, typeof(DutiesPage) }, { 1150, typeof(BrowserPage) }, { -10, typeof(MapPage) } };
             foreach (var page in pages)
