@@ -39,6 +39,12 @@ namespace Xamarin.Forms
             Device.Info = new AndroidDeviceInfo();
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
+            // The platform's alert dialog: written to the device log, the user taking the accept button.
+            MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Forms), Page.AlertSignalName, (page, args) =>
+            {
+                global::Android.Util.Log.Info("AlertDialog", args.Title + ": " + args.Message + " -> " + (args.Accept ?? args.Cancel));
+                args.SetResult(args.Accept != null);
+            });
             IsInitialized = true;
         }
 
@@ -140,6 +146,12 @@ namespace Xamarin.Forms.Platform.Android
             Application.Current = application;
             typeof(Application).GetMethod("SendStart", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(application, null);
             // The platform shows each main page the app sets, which makes it appear.
+            // The platform gives each page it gets a renderer, which lets the page show its alerts.
+            application.DescendantAdded += (sender, e) =>
+            {
+                if (e.Element is Page page)
+                    typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(page, true);
+            };
             application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(Application.MainPage)) Show(application.MainPage); };
             Show(application.MainPage);
         }

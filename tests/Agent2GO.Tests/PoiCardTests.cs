@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Linq;
+using Acr.UserDialogs;
+using Agent2GO.Data;
+using Agent2GO.Pages;
+using TK.CustomMap;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Agent2GO.Tests
+{
+    [Collection("Program")]
+    public class PoiCardTests
+    {
+        [Fact]
+        public void PoiCardCallsContactPersonThroughDialer()
+        {
+            Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
+            var app = AppDriver.LogIn("ayse", "ayse123");
+            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
+            var map = AppDriver.Find<TKCustomMap>(((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage);
+            AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
+            var card = new PoiCardPage(app, map.CustomPins.Cast<MapPin>().Single(p => p.Id == 101));
+            app.MasterPage.OpenDetailPage(card);
+            var call = AppDriver.Find<Button>(card, b => b.Text == "Ara");
+            AppDriver.RunUntil(() => call.IsEnabled);
+
+            var log = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                AppDriver.Click(call);
+                var sheet = ((UserDialogsImpl)UserDialogs.Instance).LastActionSheet;
+                Assert.Equal(new[] { "Ali Yıldız (Müdür)", "Depo" }, sheet.Options.Select(o => o.Text));
+                sheet.Options[0].Action();
+                AppDriver.RunUntil(() => log.ToString().Contains("android.intent.action.DIAL"));
+            }
+            finally { Console.SetOut(console); }
+            Assert.Contains("dat=tel:02122223344", log.ToString());
+            AppDriver.ForgetSavedParameters();
+        }
+    }
+}
