@@ -1,0 +1,47 @@
+using System.Linq;
+using System.Net;
+using System.Text;
+using Agent2GO.Data;
+using Agent2GO.Pages;
+using DLToolkit.Forms.Controls;
+using TK.CustomMap;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Agent2GO.Tests
+{
+    [Collection("Program")]
+    public class StaffCardTests
+    {
+        [Fact]
+        public void StaffCardListsReportsOpensReportAndDuties()
+        {
+            System.Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
+            var app = AppDriver.LogIn("ayse", "ayse123");
+            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
+            var map = AppDriver.Find<TKCustomMap>(((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage);
+            AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
+            var mehmet = map.CustomPins.Cast<MapPin>().Single(p => p.Type == MarkerType.User && p.Id == 2);
+
+            var first = new StaffCardFirstPage(mehmet);
+            app.MasterPage.OpenDetailPage(first);
+            first.SendAppearing();
+            var tiles = AppDriver.Find<FlowListView>(first);
+            AppDriver.RunUntil(() => tiles.FlowItemsSource != null);
+            var items = tiles.FlowItemsSource.Cast<MapPin>().ToList();
+            Assert.Equal(new[] { -98, 1154, 1155, 1156 }, items.Select(i => i.Id));
+
+            tiles.FlowPerformTap(items[1]);
+            var report = (BrowserRPPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            var url = ((UrlWebViewSource)AppDriver.Find<WebView>(report).Source).Url;
+            var html = WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url));
+            Assert.Contains("Mehmet Kaya", html);
+
+            tiles.FlowPerformTap(items[0]);
+            var card = (StaffCardPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            AppDriver.Click(AppDriver.Find<Button>(card, b => b.Text == app.language.BTN_DUTYS));
+            AppDriver.RunUntil(() => card.Descendants().OfType<Templates.CardView>().Any());
+            AppDriver.ForgetSavedParameters();
+        }
+    }
+}
