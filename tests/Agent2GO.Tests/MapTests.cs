@@ -42,5 +42,52 @@ namespace Agent2GO.Tests
             Assert.Contains("android.intent.action.VIEW dat=geo:0,0?q=41.0365,28.986 (Taksim Market)", log.ToString());
             AppDriver.ForgetSavedParameters();
         }
+
+
+        static (Agent2GOApp, MapPage, TKCustomMap) OpenMap()
+        {
+            Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
+            var app = AppDriver.LogIn("ayse", "ayse123");
+            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
+            var page = (MapPage)((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage;
+            var map = AppDriver.Find<TKCustomMap>(page);
+            AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
+            return (app, page, map);
+        }
+
+        [Fact]
+        public void FilterShowsOnlyMarkersOfSelectedGroups()
+        {
+            var (app, page, map) = OpenMap();
+            ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfilter")).Activate();
+            var filter = (MapFilterPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            AppDriver.Click(AppDriver.Find<Button>(filter, b => b.Text == "Tümünü Kaldır"));
+            var items = ((System.Collections.IEnumerable)AppDriver.Find<ListView>(filter).ItemsSource).Cast<MapFilter>();
+            items.Single(f => f.Type == MarkerType.POI && f.Title.Trim() == "Toptan").IsSelected = true;
+            AppDriver.Click(AppDriver.Find<Button>(filter, b => b.Text == "Uygula"));
+
+            AppDriver.RunUntil(() => map.CustomPins.Cast<MapPin>().Where(p => p.IsVisible).Select(p => p.Id).SequenceEqual(new[] { 103 }));
+            AppDriver.ForgetSavedParameters();
+        }
+
+        [Fact]
+        public void SearchFindsPoiAndShowsItOnMap()
+        {
+            var (app, page, map) = OpenMap();
+            ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfind")).Activate();
+            var search = (PointSearchPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            var bar = AppDriver.Find<SearchBar>(search);
+            bar.Text = "Şişli";
+            ((ISearchBarController)bar).OnSearchButtonPressed();
+            var results = AppDriver.Find<ListView>(search);
+            AppDriver.RunUntil(() => results.ItemsSource != null);
+            var found = ((System.Collections.IEnumerable)results.ItemsSource).Cast<MapPin>().Single();
+            Assert.Equal(103, found.Id);
+
+            results.SelectedItem = found;
+            Assert.Same(page, app.MasterPage.Detail.Navigation.NavigationStack.Last());
+            Assert.NotNull(AppDriver.Find<Label>(page, l => l.Text == "Şişli Toptan" && l.IsVisible));
+            AppDriver.ForgetSavedParameters();
+        }
     }
 }

@@ -129,7 +129,7 @@ namespace Agent2GO.Pages
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
                 //Filters1
-                if (pn.Type == MarkerType.Event && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName1) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName1) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -143,7 +143,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.Event && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter1) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter1) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -157,7 +157,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.Event && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName2) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName2) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -171,7 +171,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.Event && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter2) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter2) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -185,7 +185,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.Event && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName3) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName3) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -199,7 +199,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.Event && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter3) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter3) == -1)
                 {
                     filters.Add(new MapFilter
                     {
