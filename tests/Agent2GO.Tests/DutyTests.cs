@@ -35,5 +35,27 @@ namespace Agent2GO.Tests
             Assert.NotNull(AppDriver.Find<Label>(duties, l => l.FormattedText?.ToString() == "Vitrin kontrolü"));
             AppDriver.ForgetSavedParameters();
         }
+
+        [Fact]
+        public void DutyCardOpensReplyOfCompletedDutyAndEditOfOpenDuty()
+        {
+            var app = AppDriver.LogIn("ayse", "ayse123");
+            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
+            var duties = new DutiesPage();
+            app.MasterPage.OpenDetailMenuPage(duties);
+            AppDriver.RunUntil(() => AppDriver.Find<CardView>(duties) != null);
+            var navigation = app.MasterPage.Detail.Navigation;
+
+            AppDriver.Click(AppDriver.Find<Button>(CardOf(duties, "Stok sayımı")));
+            AppDriver.RunUntil(() => navigation.NavigationStack.Last() is DutyReplyPage);
+            Assert.NotNull(AppDriver.Find<Editor>(navigation.NavigationStack.Last(), e => e.Text == "Sayım yapıldı, eksik yok."));
+
+            AppDriver.Click(AppDriver.Find<Button>(CardOf(duties, "Raf düzeni")));
+            AppDriver.RunUntil(() => navigation.NavigationStack.Last() is AddDutyPage);
+            AppDriver.ForgetSavedParameters();
+        }
+
+        static CardView CardOf(Page page, string title) =>
+            page.Descendants().OfType<CardView>().First(c => AppDriver.Find<Label>(c, l => l.FormattedText?.ToString() == title) != null);
     }
 }
