@@ -89,5 +89,17 @@ namespace Agent2GO.Tests
             Assert.NotNull(AppDriver.Find<Label>(page, l => l.Text == "Şişli Toptan" && l.IsVisible));
             AppDriver.ForgetSavedParameters();
         }
+
+        [Fact]
+        public void SelectedStaffShowsTodaysRoute()
+        {
+            var (app, page, map) = OpenMap();
+            map.SelectedPin = map.CustomPins.Cast<MapPin>().Single(p => p.Type == MarkerType.User && p.Id == 2);
+            AppDriver.Click(AppDriver.Find<Button>(page, b => b.Text == app.language.BTN_PAST));
+
+            AppDriver.RunUntil(() => map.CustomPins.Cast<MapPin>().Count(p => p.Type == MarkerType.Step) == 4);
+            Assert.Equal(2, map.Routes.Count());
+            AppDriver.ForgetSavedParameters();
+        }
     }
 }

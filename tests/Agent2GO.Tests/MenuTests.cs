@@ -29,6 +29,11 @@ namespace Agent2GO.Tests
             {
                 menu.SelectedItem = groups.SelectMany(g => g).First(i => i.Id == page.Key);
                 Assert.IsType(page.Value, ((NavigationPage)master.Detail).CurrentPage);
+                if (page.Key == 1150) // the report page comes from the server
+                {
+                    var url = ((UrlWebViewSource)AppDriver.Find<WebView>(((NavigationPage)master.Detail).CurrentPage).Source).Url;
+                    Assert.Contains("Personel Durumu", System.Net.WebUtility.HtmlDecode(new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString(url)));
+                }
             }
             menu.SelectedItem = groups[0].First(i => i.Id == -50);
             Assert.IsType<LoginPage>(app.MainPage);
