@@ -33,5 +33,37 @@ namespace Agent2GO.Tests
             Assert.Contains("Galata Büfe'de yeni stand kuruldu.", WebUtility.HtmlDecode(html));
             AppDriver.ForgetSavedParameters();
         }
+
+        [Fact]
+        public void CommentWithGalleryPictureShowsFullSizeAndOnWall()
+        {
+            var picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wall-pick.png");
+            using (var bitmap = new System.Drawing.Bitmap(30, 20)) bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            System.Environment.SetEnvironmentVariable("MEDIA_PICK_FILE", picture);
+            var app = AppDriver.LogIn("can", "can123");
+            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
+            var url = "http://" + AppDriver.Server + "/agent/mobile_wall.aspx?unm=can&psw=can123";
+            var wall = new MWallPage(url);
+            app.MasterPage.OpenDetailMenuPage(wall);
+            ((IMenuItemController)wall.ToolbarItems[0]).Activate();
+            var add = (AddWallCommentPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            ((IMenuItemController)add.ToolbarItems.First(t => t.Text == "btnphotog")).Activate();
+
+            var image = AppDriver.Find<Image>(add, i => i.GestureRecognizers.Count > 0);
+            AppDriver.RunUntil(() =>
+            {
+                ((TapGestureRecognizer)image.GestureRecognizers[0]).SendTapped(image);
+                return app.MasterPage.Detail.Navigation.NavigationStack.Last() is ImageFullPage;
+            });
+            app.MasterPage.Detail.Navigation.PopAsync();
+
+            AppDriver.Find<Entry>(add).Text = "Kadıköy vitrini";
+            AppDriver.Click(AppDriver.Find<Button>(add, b => b.Text == app.language.BTN_SEND));
+            AppDriver.RunUntil(() => AppDriver.LastToast == app.language.MSG_SHAREOK);
+            var html = WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url));
+            var post = html.Substring(html.IndexOf("Kadıköy vitrini"));
+            Assert.Contains("reqimg.aspx?wall=", post.Substring(0, post.IndexOf("</div>")));
+            AppDriver.ForgetSavedParameters();
+        }
     }
 }

@@ -151,6 +151,13 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (e.Element is Page page)
                     typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(page, true);
+                // An image's renderer reads each stream source it is given (nothing is drawn).
+                if (e.Element is Image image)
+                    image.PropertyChanged += (s, a) =>
+                    {
+                        if (a.PropertyName == Image.SourceProperty.PropertyName && image.Source is IStreamImageSource source)
+                            source.GetStreamAsync().ContinueWith(t => t.Result?.Dispose());
+                    };
             };
             application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(Application.MainPage)) Show(application.MainPage); };
             Show(application.MainPage);
