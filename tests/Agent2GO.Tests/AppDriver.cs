@@ -53,6 +53,8 @@ namespace Agent2GO.Tests
         public static Agent2GOApp LogIn(string user, string password)
         {
             var app = Start();
+            if (Environment.GetEnvironmentVariable("GEOLOCATOR_POSITION") != null)
+                RunUntil(() => app.Latitude != 0); // the first fix, which the login sends
             var login = app.MainPage;
             var entries = login.Descendants().OfType<Entry>().ToList();
             entries[0].Text = user;

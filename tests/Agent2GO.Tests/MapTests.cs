@@ -29,6 +29,7 @@ namespace Agent2GO.Tests
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, market.Data.IconData.Take(4));
             Assert.Contains(pins, p => p.Type == MarkerType.User && p.Id == 2);
             Assert.DoesNotContain(pins, p => p.Id == 104); // Kadıköy lies beyond the distance
+            Assert.Contains(Agent2GOApp.ServiceManager.GetUserCoords(1, 1, DateTime.Today), c => c.Lat == 41.036 && c.Lng == 28.985); // sent at login
 
             var log = new StringWriter();
             var console = Console.Out;

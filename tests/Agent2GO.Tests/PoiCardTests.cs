@@ -39,6 +39,9 @@ namespace Agent2GO.Tests
             }
             finally { Console.SetOut(console); }
             Assert.Contains("dat=tel:02122223344", log.ToString());
+
+            AppDriver.Click(AppDriver.Find<Button>(card, b => b.Text == app.language.BTN_DUTYS));
+            AppDriver.RunUntil(() => card.Descendants().OfType<Templates.CardView>().Any()); // the POI's duties (GetPSDuties)
             AppDriver.ForgetSavedParameters();
         }
     }
