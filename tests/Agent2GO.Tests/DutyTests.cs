@@ -52,10 +52,18 @@ namespace Agent2GO.Tests
 
             AppDriver.Click(AppDriver.Find<Button>(CardOf(duties, "Raf düzeni")));
             AppDriver.RunUntil(() => navigation.NavigationStack.Last() is AddDutyPage);
+            var edit = navigation.NavigationStack.Last();
+            var dates = edit.Descendants().OfType<DatePicker>().ToList();
+            dates[0].Date = DateTime.Today;
+            dates[1].Date = DateTime.Today.AddDays(3);
+            AppDriver.Find<Entry>(edit).Text = "Raf düzeni ve fiyatlar";
+            AppDriver.Click(AppDriver.Find<Button>(edit, b => b.Text == app.language.BTN_SEND));
+            AppDriver.RunUntil(() => CardOf(duties, "Raf düzeni ve fiyatlar") != null); // edited, not added
+            Assert.Null(duties.Descendants().OfType<CardView>().FirstOrDefault(c => AppDriver.Find<Label>(c, l => l.FormattedText?.ToString() == "Raf düzeni") != null));
             AppDriver.ForgetSavedParameters();
         }
 
         static CardView CardOf(Page page, string title) =>
-            page.Descendants().OfType<CardView>().First(c => AppDriver.Find<Label>(c, l => l.FormattedText?.ToString() == title) != null);
+            page.Descendants().OfType<CardView>().FirstOrDefault(c => AppDriver.Find<Label>(c, l => l.FormattedText?.ToString() == title) != null);
     }
 }

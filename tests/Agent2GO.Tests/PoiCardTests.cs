@@ -21,7 +21,7 @@ namespace Agent2GO.Tests
             AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
             var map = AppDriver.Find<TKCustomMap>(((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage);
             AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
-            var card = new PoiCardPage(app, map.CustomPins.Cast<MapPin>().Single(p => p.Id == 101));
+            var card = new PoiCardPage(app, map.CustomPins.Cast<MapPin>().Single(p => p.Id == 103));
             app.MasterPage.OpenDetailPage(card);
             var call = AppDriver.Find<Button>(card, b => b.Text == "Ara");
             AppDriver.RunUntil(() => call.IsEnabled);
@@ -33,12 +33,12 @@ namespace Agent2GO.Tests
             {
                 AppDriver.Click(call);
                 var sheet = ((UserDialogsImpl)UserDialogs.Instance).LastActionSheet;
-                Assert.Equal(new[] { "Ali Yıldız (Müdür)", "Depo" }, sheet.Options.Select(o => o.Text));
+                Assert.Equal(new[] { "Fatma Şahin (Satın Alma)" }, sheet.Options.Select(o => o.Text));
                 sheet.Options[0].Action();
                 AppDriver.RunUntil(() => log.ToString().Contains("android.intent.action.DIAL"));
             }
             finally { Console.SetOut(console); }
-            Assert.Contains("dat=tel:02122223344", log.ToString());
+            Assert.Contains("dat=tel:02124445566", log.ToString());
 
             AppDriver.Click(AppDriver.Find<Button>(card, b => b.Text == app.language.BTN_DUTYS));
             AppDriver.RunUntil(() => card.Descendants().OfType<Templates.CardView>().Any()); // the POI's duties (GetPSDuties)

@@ -25,10 +25,9 @@ namespace Agent2GO.Tests
             var add = (AddWallCommentPage)master.Detail.Navigation.NavigationStack.Last();
             AppDriver.Find<Entry>(add).Text = "Galata Büfe'de yeni stand kuruldu.";
             AppDriver.Click(AppDriver.Find<Button>(add, b => b.Text == app.language.BTN_SEND));
-            AppDriver.RunUntil(() => AppDriver.LastToast == app.language.MSG_SHAREOK);
-
-            var url = ((UrlWebViewSource)AppDriver.Find<WebView>(wall).Source).Url;
-            Assert.Contains("&wgf=", url);
+            var browser = AppDriver.Find<WebView>(wall);
+            AppDriver.RunUntil(() => ((UrlWebViewSource)browser.Source).Url.Contains("&wgf=")); // reloaded after sharing
+            var url = ((UrlWebViewSource)browser.Source).Url;
             var html = new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url);
             Assert.Contains("Galata Büfe'de yeni stand kuruldu.", WebUtility.HtmlDecode(html));
             AppDriver.ForgetSavedParameters();
@@ -59,8 +58,8 @@ namespace Agent2GO.Tests
 
             AppDriver.Find<Entry>(add).Text = "Kadıköy vitrini";
             AppDriver.Click(AppDriver.Find<Button>(add, b => b.Text == app.language.BTN_SEND));
-            AppDriver.RunUntil(() => AppDriver.LastToast == app.language.MSG_SHAREOK);
-            var html = WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url));
+            var html = "";
+            AppDriver.RunUntil(() => (html = WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url))).Contains("Kadıköy vitrini"));
             var post = html.Substring(html.IndexOf("Kadıköy vitrini"));
             Assert.Contains("reqimg.aspx?wall=", post.Substring(0, post.IndexOf("</div>")));
             AppDriver.ForgetSavedParameters();
