@@ -5,7 +5,9 @@ using System.Threading;
 using Acr.UserDialogs;
 using Android.OS;
 using Xamarin.Forms;
+using Agent2GO.Pages;
 using Agent2GO.Templates;
+using TK.CustomMap;
 
 namespace Agent2GO.Tests
 {
@@ -62,6 +64,29 @@ namespace Agent2GO.Tests
             entries[2].Text = Server;
             Click(Find<Agent2GOButton>(login));
             return app;
+        }
+
+        // Logs in as the manager at a position near her markers and waits for the map to show them.
+        public static (Agent2GOApp App, MapPage Page, TKCustomMap Map) OpenMap()
+        {
+            Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
+            var app = LogIn("ayse", "ayse123");
+            RunUntil(() => app.MainPage is MasterAppPage);
+            var page = (MapPage)((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage;
+            var map = Find<TKCustomMap>(page);
+            RunUntil(() => map.CustomPins?.Any() == true);
+            return (app, page, map);
+        }
+
+        // The device log written while the action runs; the action may read it as it grows.
+        public static string DeviceLog(Action<StringWriter> action)
+        {
+            var log = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(log);
+            try { action(log); }
+            finally { Console.SetOut(console); }
+            return log.ToString();
         }
     }
 }

@@ -16,12 +16,7 @@ namespace Agent2GO.Tests
         [Fact]
         public void MapShowsMarkersAroundPositionAndNavigatesToSelectedPoi()
         {
-            Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
-            var app = AppDriver.LogIn("ayse", "ayse123");
-            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
-            var page = (MapPage)((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage;
-            var map = AppDriver.Find<TKCustomMap>(page);
-            AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
+            var (app, page, map) = AppDriver.OpenMap();
 
             var pins = map.CustomPins.Cast<MapPin>().ToList();
             var market = pins.Single(p => p.Id == 101);
@@ -31,35 +26,19 @@ namespace Agent2GO.Tests
             Assert.DoesNotContain(pins, p => p.Id == 104); // Kadıköy lies beyond the distance
             Assert.Contains(Agent2GOApp.ServiceManager.GetUserCoords(1, 1, DateTime.Today), c => c.Lat == 41.036 && c.Lng == 28.985); // sent at login
 
-            var log = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(log);
-            try
+            var log = AppDriver.DeviceLog(_ =>
             {
                 map.SelectedPin = market;
                 AppDriver.Click(AppDriver.Find<Agent2GOButton>(page, b => b.Text == app.language.BTN_GO));
-            }
-            finally { Console.SetOut(console); }
-            Assert.Contains("android.intent.action.VIEW dat=geo:0,0?q=41.0365,28.986 (Taksim Market)", log.ToString());
+            });
+            Assert.Contains("android.intent.action.VIEW dat=geo:0,0?q=41.0365,28.986 (Taksim Market)", log);
             AppDriver.ForgetSavedParameters();
-        }
-
-
-        static (Agent2GOApp, MapPage, TKCustomMap) OpenMap()
-        {
-            Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
-            var app = AppDriver.LogIn("ayse", "ayse123");
-            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
-            var page = (MapPage)((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage;
-            var map = AppDriver.Find<TKCustomMap>(page);
-            AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
-            return (app, page, map);
         }
 
         [Fact]
         public void FilterShowsOnlyMarkersOfSelectedGroups()
         {
-            var (app, page, map) = OpenMap();
+            var (app, page, map) = AppDriver.OpenMap();
             ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfilter")).Activate();
             var filter = (MapFilterPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
             AppDriver.Click(AppDriver.Find<Button>(filter, b => b.Text == "Tümünü Kaldır"));
@@ -74,7 +53,7 @@ namespace Agent2GO.Tests
         [Fact]
         public void SearchFindsPoiAndShowsItOnMap()
         {
-            var (app, page, map) = OpenMap();
+            var (app, page, map) = AppDriver.OpenMap();
             ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfind")).Activate();
             var search = (PointSearchPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
             var bar = AppDriver.Find<SearchBar>(search);
@@ -94,7 +73,7 @@ namespace Agent2GO.Tests
         [Fact]
         public void SelectedStaffShowsTodaysRoute()
         {
-            var (app, page, map) = OpenMap();
+            var (app, page, map) = AppDriver.OpenMap();
             map.SelectedPin = map.CustomPins.Cast<MapPin>().Single(p => p.Type == MarkerType.User && p.Id == 2);
             AppDriver.Click(AppDriver.Find<Button>(page, b => b.Text == app.language.BTN_PAST));
 

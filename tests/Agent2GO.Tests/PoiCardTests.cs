@@ -16,29 +16,21 @@ namespace Agent2GO.Tests
         [Fact]
         public void PoiCardCallsContactPersonThroughDialer()
         {
-            Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
-            var app = AppDriver.LogIn("ayse", "ayse123");
-            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
-            var map = AppDriver.Find<TKCustomMap>(((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage);
-            AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
+            var (app, _, map) = AppDriver.OpenMap();
             var card = new PoiCardPage(app, map.CustomPins.Cast<MapPin>().Single(p => p.Id == 103));
             app.MasterPage.OpenDetailPage(card);
             var call = AppDriver.Find<Button>(card, b => b.Text == "Ara");
             AppDriver.RunUntil(() => call.IsEnabled);
 
-            var log = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(log);
-            try
+            var log = AppDriver.DeviceLog(written =>
             {
                 AppDriver.Click(call);
                 var sheet = ((UserDialogsImpl)UserDialogs.Instance).LastActionSheet;
                 Assert.Equal(new[] { "Fatma Şahin (Satın Alma)" }, sheet.Options.Select(o => o.Text));
                 sheet.Options[0].Action();
-                AppDriver.RunUntil(() => log.ToString().Contains("android.intent.action.DIAL"));
-            }
-            finally { Console.SetOut(console); }
-            Assert.Contains("dat=tel:02124445566", log.ToString());
+                AppDriver.RunUntil(() => written.ToString().Contains("android.intent.action.DIAL"));
+            });
+            Assert.Contains("dat=tel:02124445566", log);
 
             AppDriver.Click(AppDriver.Find<Button>(card, b => b.Text == app.language.BTN_DUTYS));
             AppDriver.RunUntil(() => card.Descendants().OfType<Templates.CardView>().Any()); // the POI's duties (GetPSDuties)

@@ -22,12 +22,8 @@ namespace Agent2GO.Tests
             GcmClient.Deliver(MainActivity.CurrentActivity, new Intent().PutExtra("message", "1:Ayşe Demir:Depoya uğra|2026:12:25:10:00|0"));
             AppDriver.RunUntil(() => AppDriver.LastToast == "Ayşe Demir,Depoya uğra");
 
-            var log = new System.IO.StringWriter();
-            var console = System.Console.Out;
-            System.Console.SetOut(log);
-            try { GcmClient.Deliver(MainActivity.CurrentActivity, new Intent().PutExtra("message", "Yarın toplantı var")); }
-            finally { System.Console.SetOut(console); }
-            Assert.Contains("notify 1 [Agent ToGO] Yarın toplantı var", log.ToString()); // a plain message is posted as a notification
+            var log = AppDriver.DeviceLog(_ => GcmClient.Deliver(MainActivity.CurrentActivity, new Intent().PutExtra("message", "Yarın toplantı var")));
+            Assert.Contains("notify 1 [Agent ToGO] Yarın toplantı var", log); // a plain message is posted as a notification
             AppDriver.ForgetSavedParameters();
         }
     }

@@ -16,11 +16,7 @@ namespace Agent2GO.Tests
         [Fact]
         public void StaffCardListsReportsOpensReportAndDuties()
         {
-            System.Environment.SetEnvironmentVariable("GEOLOCATOR_POSITION", "41.0360,28.9850");
-            var app = AppDriver.LogIn("ayse", "ayse123");
-            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
-            var map = AppDriver.Find<TKCustomMap>(((NavigationPage)((MasterAppPage)app.MainPage).Detail).CurrentPage);
-            AppDriver.RunUntil(() => map.CustomPins?.Any() == true);
+            var (app, _, map) = AppDriver.OpenMap();
             var mehmet = map.CustomPins.Cast<MapPin>().Single(p => p.Type == MarkerType.User && p.Id == 2);
 
             var first = new StaffCardFirstPage(mehmet);

@@ -174,26 +174,14 @@ namespace Android.Runtime
             var member = MemberOf(id);
             var type = target?.GetType() ?? member.Class;
             var flags = BindingFlags.Public | (target == null ? BindingFlags.Static : BindingFlags.Instance);
-            if (member.Name == "<init>")
-                return Construct(member.Class, args);
-            var method = type.GetMethods(flags).FirstOrDefault(m => m.Name == member.Name && m.GetParameters().Length == member.Arity)
-                ?? throw new Java.Lang.Exception("java.lang.NoSuchMethodError: " + member.Name);
+            MethodBase method = member.Name == "<init>"
+                ? member.Class.GetConstructors().First(c => c.GetParameters().Length == args.Length)
+                : type.GetMethods(flags).FirstOrDefault(m => m.Name == member.Name && m.GetParameters().Length == member.Arity)
+                    ?? throw new Java.Lang.Exception("java.lang.NoSuchMethodError: " + member.Name);
             try
             {
-                return method.Invoke(target, Arguments(method.GetParameters(), args));
-            }
-            catch (TargetInvocationException e)
-            {
-                throw Throwable(e.InnerException);
-            }
-        }
-
-        static object Construct(Type type, JValue[] args)
-        {
-            var ctor = type.GetConstructors().First(c => c.GetParameters().Length == args.Length);
-            try
-            {
-                return ctor.Invoke(Arguments(ctor.GetParameters(), args));
+                var arguments = Arguments(method.GetParameters(), args);
+                return method is ConstructorInfo ctor ? ctor.Invoke(arguments) : method.Invoke(target, arguments);
             }
             catch (TargetInvocationException e)
             {
