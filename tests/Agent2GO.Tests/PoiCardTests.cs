@@ -1,9 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
 using Acr.UserDialogs;
 using Agent2GO.Data;
 using Agent2GO.Pages;
+using DLToolkit.Forms.Controls;
 using TK.CustomMap;
 using Xamarin.Forms;
 using Xunit;
@@ -34,6 +37,28 @@ namespace Agent2GO.Tests
 
             AppDriver.Click(AppDriver.Find<Button>(card, b => b.Text == app.language.BTN_DUTYS));
             AppDriver.RunUntil(() => card.Descendants().OfType<Templates.CardView>().Any()); // the POI's duties (GetPSDuties)
+            AppDriver.ForgetSavedParameters();
+        }
+
+        [Fact]
+        public void PoiReportsOpenNarrowedToThePoi()
+        {
+            var (app, _, map) = AppDriver.OpenMap();
+            var first = new PoiCardFirstPage(map.CustomPins.Cast<MapPin>().Single(p => p.Id == 103));
+            app.MasterPage.OpenDetailPage(first);
+            first.SendAppearing();
+            var tiles = AppDriver.Find<FlowListView>(first);
+            AppDriver.RunUntil(() => tiles.FlowItemsSource != null);
+            var items = tiles.FlowItemsSource.Cast<MapPin>().ToList();
+            Assert.Equal(new[] { -98, 1152, 1153 }, items.Select(i => i.Id));
+
+            tiles.FlowPerformTap(items[1]);
+            var report = (BrowserRPPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            var url = ((UrlWebViewSource)AppDriver.Find<WebView>(report).Source).Url;
+            var html = WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url));
+            Assert.Contains("Görevler - Şişli Toptan", html);
+            Assert.Contains("Sipariş kontrolü", html);
+            Assert.DoesNotContain("Raf düzeni", html); // a duty of another POI
             AppDriver.ForgetSavedParameters();
         }
     }
