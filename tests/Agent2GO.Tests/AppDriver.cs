@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Threading;
 using Acr.UserDialogs;
 using Android.OS;
+using DLToolkit.Forms.Controls;
 using Xamarin.Forms;
+using Agent2GO.Data;
 using Agent2GO.Pages;
 using Agent2GO.Templates;
 using TK.CustomMap;
@@ -77,6 +82,19 @@ namespace Agent2GO.Tests
             RunUntil(() => map.CustomPins?.Any() == true);
             return (app, page, map);
         }
+
+        // Opens a card's report tiles and waits for them to come from the server.
+        public static (FlowListView Tiles, List<MapPin> Items) ReportTiles(Agent2GOApp app, Page first)
+        {
+            app.MasterPage.OpenDetailPage(first);
+            first.SendAppearing();
+            var tiles = Find<FlowListView>(first);
+            RunUntil(() => tiles.FlowItemsSource != null);
+            return (tiles, tiles.FlowItemsSource.Cast<MapPin>().ToList());
+        }
+
+        // The decoded HTML of a page the server builds.
+        public static string PageHtml(string url) => WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url));
 
         // The device log written while the action runs; the action may read it as it grows.
         public static string DeviceLog(Action<StringWriter> action)

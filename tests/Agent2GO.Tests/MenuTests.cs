@@ -32,7 +32,7 @@ namespace Agent2GO.Tests
                 if (page.Key == 1150) // the report page comes from the server
                 {
                     var url = ((UrlWebViewSource)AppDriver.Find<WebView>(((NavigationPage)master.Detail).CurrentPage).Source).Url;
-                    Assert.Contains("Personel Durumu", System.Net.WebUtility.HtmlDecode(new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString(url)));
+                    Assert.Contains("Personel Durumu", AppDriver.PageHtml(url));
                 }
             }
             menu.SelectedItem = groups[0].First(i => i.Id == -50);

@@ -1,12 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text;
 using Acr.UserDialogs;
 using Agent2GO.Data;
 using Agent2GO.Pages;
-using DLToolkit.Forms.Controls;
 using TK.CustomMap;
 using Xamarin.Forms;
 using Xunit;
@@ -44,18 +41,13 @@ namespace Agent2GO.Tests
         public void PoiReportsOpenNarrowedToThePoi()
         {
             var (app, _, map) = AppDriver.OpenMap();
-            var first = new PoiCardFirstPage(map.CustomPins.Cast<MapPin>().Single(p => p.Id == 103));
-            app.MasterPage.OpenDetailPage(first);
-            first.SendAppearing();
-            var tiles = AppDriver.Find<FlowListView>(first);
-            AppDriver.RunUntil(() => tiles.FlowItemsSource != null);
-            var items = tiles.FlowItemsSource.Cast<MapPin>().ToList();
+            var (tiles, items) = AppDriver.ReportTiles(app, new PoiCardFirstPage(map.CustomPins.Cast<MapPin>().Single(p => p.Id == 103)));
             Assert.Equal(new[] { -98, 1152, 1153 }, items.Select(i => i.Id));
 
             tiles.FlowPerformTap(items[1]);
             var report = (BrowserRPPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
             var url = ((UrlWebViewSource)AppDriver.Find<WebView>(report).Source).Url;
-            var html = WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url));
+            var html = AppDriver.PageHtml(url);
             Assert.Contains("Görevler - Şişli Toptan", html);
             Assert.Contains("Sipariş kontrolü", html);
             Assert.DoesNotContain("Raf düzeni", html); // a duty of another POI

@@ -1,9 +1,6 @@
 using System.Linq;
-using System.Net;
-using System.Text;
 using Agent2GO.Data;
 using Agent2GO.Pages;
-using DLToolkit.Forms.Controls;
 using TK.CustomMap;
 using Xamarin.Forms;
 using Xunit;
@@ -19,18 +16,13 @@ namespace Agent2GO.Tests
             var (app, _, map) = AppDriver.OpenMap();
             var mehmet = map.CustomPins.Cast<MapPin>().Single(p => p.Type == MarkerType.User && p.Id == 2);
 
-            var first = new StaffCardFirstPage(mehmet);
-            app.MasterPage.OpenDetailPage(first);
-            first.SendAppearing();
-            var tiles = AppDriver.Find<FlowListView>(first);
-            AppDriver.RunUntil(() => tiles.FlowItemsSource != null);
-            var items = tiles.FlowItemsSource.Cast<MapPin>().ToList();
+            var (tiles, items) = AppDriver.ReportTiles(app, new StaffCardFirstPage(mehmet));
             Assert.Equal(new[] { -98, 1154, 1155, 1156 }, items.Select(i => i.Id));
 
             tiles.FlowPerformTap(items[1]);
             var report = (BrowserRPPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
             var url = ((UrlWebViewSource)AppDriver.Find<WebView>(report).Source).Url;
-            var html = WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url));
+            var html = AppDriver.PageHtml(url);
             Assert.Contains("Mehmet Kaya", html);
 
             tiles.FlowPerformTap(items[0]);

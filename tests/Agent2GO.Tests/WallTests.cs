@@ -1,6 +1,4 @@
 using System.Linq;
-using System.Net;
-using System.Text;
 using Agent2GO.Pages;
 using Xamarin.Forms;
 using Xunit;
@@ -28,8 +26,7 @@ namespace Agent2GO.Tests
             var browser = AppDriver.Find<WebView>(wall);
             AppDriver.RunUntil(() => ((UrlWebViewSource)browser.Source).Url.Contains("&wgf=")); // reloaded after sharing
             var url = ((UrlWebViewSource)browser.Source).Url;
-            var html = new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url);
-            Assert.Contains("Galata Büfe'de yeni stand kuruldu.", WebUtility.HtmlDecode(html));
+            Assert.Contains("Galata Büfe'de yeni stand kuruldu.", AppDriver.PageHtml(url));
             AppDriver.ForgetSavedParameters();
         }
 
@@ -59,7 +56,7 @@ namespace Agent2GO.Tests
             AppDriver.Find<Entry>(add).Text = "Kadıköy vitrini";
             AppDriver.Click(AppDriver.Find<Button>(add, b => b.Text == app.language.BTN_SEND));
             var html = "";
-            AppDriver.RunUntil(() => (html = WebUtility.HtmlDecode(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url))).Contains("Kadıköy vitrini"));
+            AppDriver.RunUntil(() => (html = AppDriver.PageHtml(url)).Contains("Kadıköy vitrini"));
             var post = html.Substring(html.IndexOf("Kadıköy vitrini"));
             Assert.Contains("reqimg.aspx?wall=", post.Substring(0, post.IndexOf("</div>")));
             AppDriver.ForgetSavedParameters();
