@@ -81,5 +81,20 @@ namespace Agent2GO.Tests
             Assert.Equal(2, map.Routes.Count());
             AppDriver.ForgetSavedParameters();
         }
+
+        [Fact]
+        public void StaffPanelMessageOpensConversationTitledWithThatPerson()
+        {
+            var (app, page, map) = AppDriver.OpenMap();
+            var staff = map.CustomPins.Cast<MapPin>().Single(p => p.Type == MarkerType.User && p.Id == 2);
+            map.SelectedPin = map.CustomPins.Cast<MapPin>().Single(p => p.Id == 101);
+            map.SelectedPin = staff;
+            AppDriver.RunUntil(() => AppDriver.Find<Label>(page, l => l.Text == staff.Title) != null);
+            AppDriver.Click(AppDriver.Find<Button>(page, b => b.Text == app.language.BTN_SENDMSG));
+
+            var conversation = (ChattingConvPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            Assert.Equal(staff.Title, conversation.Title);
+            AppDriver.ForgetSavedParameters();
+        }
     }
 }

@@ -719,7 +719,7 @@ namespace Agent2GO.Pages
             };
             btnmsgper.Clicked += (s, e) =>
             {
-                app.MasterPage.OpenDetailPage(new ChattingConvPage(app, selectedMapPin.Id, lbluserheader.Text));
+                app.MasterPage.OpenDetailPage(new ChattingConvPage(app, selectedMapPin.Id, lbluserheaderper.Text));
             };
 
             btndutyper = new Agent2GOButton

@@ -134,10 +134,14 @@ namespace Android.Graphics
         public Color Color { get; set; }
         public float TextSize { get; set; } = 12f;
 
+        // libgdiplus's text measuring and drawing are not thread-safe, as Android's are: one at a time.
+        internal static readonly object TextLock = new object();
+
         internal SD.Font Font() => new SD.Font(SD.FontFamily.GenericSansSerif, TextSize, SD.GraphicsUnit.Pixel);
 
         public void GetTextBounds(string text, int start, int end, Rect bounds)
         {
+            lock (TextLock)
             using (var image = new SD.Bitmap(1, 1))
             using (var graphics = SD.Graphics.FromImage(image))
             using (var font = Font())
@@ -160,6 +164,7 @@ namespace Android.Graphics
         // y is the text's baseline, as on Android.
         public void DrawText(string text, float x, float y, Paint paint)
         {
+            lock (Paint.TextLock)
             using (var font = paint.Font())
             using (var brush = new SD.SolidBrush(paint.Color.ToDrawing()))
                 graphics.DrawString(text, font, brush, x, y - font.GetHeight());
