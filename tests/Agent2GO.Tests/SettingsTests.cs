@@ -12,7 +12,7 @@ namespace Agent2GO.Tests
         [Fact]
         public void LeavingSettingsSavesParametersAndUserInfoWhichComeBack()
         {
-            var app = AppDriver.LogIn("can", "can123");
+            var app = AppDriver.LogIn("can", "can&123");
             AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
             var settings = new SettingsPage();
             ((MasterAppPage)app.MainPage).OpenDetailPage(settings);

@@ -36,11 +36,13 @@ namespace Agent2GO.Tests
             var picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wall-pick.png");
             using (var bitmap = new System.Drawing.Bitmap(30, 20)) bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
             System.Environment.SetEnvironmentVariable("MEDIA_PICK_FILE", picture);
-            var app = AppDriver.LogIn("can", "can123");
+            var app = AppDriver.LogIn("can", "can&123");
             AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
-            var url = "http://" + AppDriver.Server + "/agent/mobile_wall.aspx?unm=can&psw=can123";
-            var wall = new MWallPage(url);
-            app.MasterPage.OpenDetailMenuPage(wall);
+            var menu = AppDriver.Find<ListView>(app.MasterPage.Master);
+            AppDriver.RunUntil(() => menu.ItemsSource != null);
+            menu.SelectedItem = ((System.Collections.IEnumerable)menu.ItemsSource).Cast<Data.GroupedMenuItem>().SelectMany(g => g).First(i => i.Id == -20);
+            var wall = (MWallPage)((NavigationPage)app.MasterPage.Detail).CurrentPage;
+            var url = ((UrlWebViewSource)AppDriver.Find<WebView>(wall).Source).Url; // the password holds '&'
             ((IMenuItemController)wall.ToolbarItems[0]).Activate();
             var add = (AddWallCommentPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
             ((IMenuItemController)add.ToolbarItems.First(t => t.Text == "btnphotog")).Activate();

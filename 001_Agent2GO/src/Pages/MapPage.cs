@@ -764,7 +764,7 @@ namespace Agent2GO.Pages
             };
             btnrouteper.Clicked += (s, e) =>
             {
-                app.MasterPage.OpenDetailPage(new BrowserRPPage("http://" + app.Properties["serverUrl"].ToString() + "/agent/mobiles/wallreportrouter.aspx?unm=" + app.Properties["uName"].ToString() + "&psw=" + app.Properties["uPass"].ToString() + "&id=" + 1156 + "&userid=" + app.ActiveMapPinUserId.ToString(), "Rut Uyumluluk"));
+                app.MasterPage.OpenDetailPage(new BrowserRPPage("http://" + app.Properties["serverUrl"].ToString() + "/agent/mobiles/wallreportrouter.aspx?unm=" + Uri.EscapeDataString(app.Properties["uName"].ToString()) + "&psw=" + Uri.EscapeDataString(app.Properties["uPass"].ToString()) + "&id=" + 1156 + "&userid=" + app.ActiveMapPinUserId.ToString(), "Rut Uyumluluk"));
             };
 
             btnreportsper = new Agent2GOButton

@@ -75,7 +75,7 @@ namespace Agent2GO.Pages
 				lbli_dtyc.Clicked += (s,e) => { this.IsPresented = false; this.OpenDetailMenuPage(new DutiesPage()); };
 
 				lbli_bgnc = new Button { BackgroundColor =  Color.Transparent, BorderColor = Color.Transparent, Text = "0",  TextColor = Xamarin.Forms.Color.White, FontSize = 20, FontAttributes = FontAttributes.Bold };
-				lbli_bgnc.Clicked += (s,e) => { this.IsPresented = false; this.OpenDetailMenuPage(new MWallPage(string.Format("http://{0}/agent/mobile_wall.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),app.Properties["uName"].ToString(), app.Properties["uPass"].ToString()))); };
+				lbli_bgnc.Clicked += (s,e) => { this.IsPresented = false; this.OpenDetailMenuPage(new MWallPage(string.Format("http://{0}/agent/mobile_wall.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString())))); };
 					
 				
 				lblLayout.Children.Add(l_msgc, 0,0); lblLayout.Children.Add(l_dtyc, 1,0); lblLayout.Children.Add(l_bgnc, 2,0);
@@ -122,13 +122,13 @@ namespace Agent2GO.Pages
 			if (prm_MPG == -10) {// Map
 				this.OpenDetailMenuPage(new MapPage(app));
 			} else if (prm_MPG == -20) {// Wall
-				this.OpenDetailMenuPage(new MWallPage(string.Format("http://{0}/agent/mobile_wall.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),app.Properties["uName"].ToString(), app.Properties["uPass"].ToString())));
+				this.OpenDetailMenuPage(new MWallPage(string.Format("http://{0}/agent/mobile_wall.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString()))));
 			} else if (prm_MPG == -25) {// Chats
 				this.OpenDetailMenuPage(new ChattingPage(app));
 			} else if (prm_MPG == -30) {// Duty
 				this.OpenDetailMenuPage(new DutiesPage());
 			} else if (prm_MPG == -40) {// Visit Chart
-				this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobile_chart_visit.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),app.Properties["uName"].ToString(), app.Properties["uPass"].ToString()), ""));
+				this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobile_chart_visit.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString())), ""));
 			} else {
 				this.OpenDetailMenuPage(new MapPage(app)); // default
 			}
@@ -143,20 +143,20 @@ namespace Agent2GO.Pages
 					if (ami.Id == -10) {// app.language.MSG_MAP
 						this.OpenDetailMenuPage(new MapPage(app));
 					} else if (ami.Id == -20) {// app.language.MSG_WALL
-						this.OpenDetailMenuPage(new MWallPage(string.Format("http://{0}/agent/mobile_wall.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),app.Properties["uName"].ToString(), app.Properties["uPass"].ToString())));
+						this.OpenDetailMenuPage(new MWallPage(string.Format("http://{0}/agent/mobile_wall.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString()))));
 					} else if (ami.Id == -25) {// app.language.MSG_CHAT
 						this.OpenDetailMenuPage(new ChattingPage(app));
 					} else if (ami.Id == -30) {// app.language.MSG_DUTY
 						this.OpenDetailMenuPage(new DutiesPage());
 					} else if (ami.Id == -40) {// Visit Chart
-						this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobile_chart_visit.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),app.Properties["uName"].ToString(), app.Properties["uPass"].ToString()), ""));
+						this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobile_chart_visit.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString())), ""));
 					} else if (ami.Id == -45) {// app.language.MSG_SETNGS
 						this.OpenDetailPage(new SettingsPage());
 					} else if (ami.Id == -50) {// app.language.MSG_EXIT
 						app.MainPage = new LoginPage(false);
 					}
 				} else {
-					this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobiles/wallreportrouter.aspx?unm={1}&psw={2}&id={3}", app.Properties["serverUrl"].ToString(),app.Properties["uName"].ToString(), app.Properties["uPass"].ToString(), ami.Id.ToString()), ami.Title));
+					this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobiles/wallreportrouter.aspx?unm={1}&psw={2}&id={3}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString()), ami.Id.ToString()), ami.Title));
 				}
 				this.IsPresented = false;
 			};

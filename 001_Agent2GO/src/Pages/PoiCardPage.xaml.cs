@@ -216,7 +216,7 @@ namespace Agent2GO.Pages
 					browser.IsVisible = true;
 					lstduties.IsVisible = false;
 					browser.Source = "http://" + app.Properties["serverUrl"] + "/agent/togomerchinfo.aspx?unm=" +
-						app.Properties["uName"] + "&psw=" + app.Properties["uPass"] + "&poi=" + pMd.Id + "&typ=0&rndc=" +
+						Uri.EscapeDataString(app.Properties["uName"].ToString()) + "&psw=" + Uri.EscapeDataString(app.Properties["uPass"].ToString()) + "&poi=" + pMd.Id + "&typ=0&rndc=" +
 						TextGenerator.RandomString(4);
 					btninfo.Style = buttonStyle2;
 					btndutys.Style = buttonStyle;
@@ -239,7 +239,7 @@ namespace Agent2GO.Pages
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				Source = "http://" + app.Properties["serverUrl"] + "/agent/togomerchinfo.aspx?unm=" +
-					app.Properties["uName"] + "&psw=" + app.Properties["uPass"] + "&poi=" + pMd.Id + "&typ=0&rndc=" +
+					Uri.EscapeDataString(app.Properties["uName"].ToString()) + "&psw=" + Uri.EscapeDataString(app.Properties["uPass"].ToString()) + "&poi=" + pMd.Id + "&typ=0&rndc=" +
 					TextGenerator.RandomString(4)
 
 			};
@@ -324,7 +324,7 @@ namespace Agent2GO.Pages
 						var tmp = reports[i].Split(';');
 						mConfig.Add(tmp[1], () => app.MasterPage.OpenDetailPage(new BrowserRPPage("http://" + 
 							app.Properties["serverUrl"] + "/agent/mobiles/wallreportrouter.aspx?unm=" +
-						app.Properties["uName"] + "&psw=" + app.Properties["uPass"] + "&id=" + tmp[0]+"&poiid="+pMd.Id,tmp[1])));
+						Uri.EscapeDataString(app.Properties["uName"].ToString()) + "&psw=" + Uri.EscapeDataString(app.Properties["uPass"].ToString()) + "&id=" + tmp[0]+"&poiid="+pMd.Id,tmp[1])));
 					}
 				}
 				UserDialogs.Instance.ActionSheet(mConfig);

@@ -40,7 +40,7 @@ namespace Agent2GO.Pages
 					if((e.Item as MapPin).Id==-98) {
 						app.MasterPage.OpenDetailPage (new StaffCardPage (pMd));
 					}else {						
-						app.MasterPage.OpenDetailPage (new BrowserRPPage ("http://"+app.Properties ["serverUrl"].ToString ()+"/agent/mobiles/wallreportrouter.aspx?unm="+app.Properties ["uName"].ToString ()+"&psw="+app.Properties ["uPass"].ToString ()+"&id="+(e.Item as MapPin).Id+"&userid="+pMd.Id.ToString (), (e.Item as MapPin).Title));
+						app.MasterPage.OpenDetailPage (new BrowserRPPage ("http://"+app.Properties ["serverUrl"].ToString ()+"/agent/mobiles/wallreportrouter.aspx?unm="+Uri.EscapeDataString(app.Properties["uName"].ToString())+"&psw="+Uri.EscapeDataString(app.Properties["uPass"].ToString())+"&id="+(e.Item as MapPin).Id+"&userid="+pMd.Id.ToString (), (e.Item as MapPin).Title));
 					}
 				} 
 			};

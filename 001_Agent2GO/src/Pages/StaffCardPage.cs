@@ -86,7 +86,7 @@ namespace Agent2GO.Pages
                 {
                     browser.IsVisible = true;
                     lstduties.IsVisible = false;
-                    browser.Source = new UrlWebViewSource{ Url = "http://" + app.Properties["serverUrl"].ToString() + "/agent/togomerchinfo.aspx?unm=" + app.Properties["uName"].ToString() + "&psw=" + app.Properties["uPass"].ToString() + "&mrc=" + pMd.Id.ToString() + "&typ=1&rndc=" + TextGenerator.RandomString(4)};
+                    browser.Source = new UrlWebViewSource{ Url = "http://" + app.Properties["serverUrl"].ToString() + "/agent/togomerchinfo.aspx?unm=" + Uri.EscapeDataString(app.Properties["uName"].ToString()) + "&psw=" + Uri.EscapeDataString(app.Properties["uPass"].ToString()) + "&mrc=" + pMd.Id.ToString() + "&typ=1&rndc=" + TextGenerator.RandomString(4)};
                     btninfo.Style = buttonStyle2;
                     btndutys.Style = buttonStyle;
                 }
@@ -104,7 +104,7 @@ namespace Agent2GO.Pages
                 }
             };
 
-            browser = new WebView{HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.FillAndExpand, Source = new UrlWebViewSource{ Url = "http://" + app.Properties["serverUrl"].ToString() + "/agent/togomerchinfo.aspx?unm=" + app.Properties["uName"].ToString() + "&psw=" + app.Properties["uPass"].ToString() + "&mrc=" + pMd.Id.ToString() + "&typ=1&rndc=" + TextGenerator.RandomString(4)}};
+            browser = new WebView{HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.FillAndExpand, Source = new UrlWebViewSource{ Url = "http://" + app.Properties["serverUrl"].ToString() + "/agent/togomerchinfo.aspx?unm=" + Uri.EscapeDataString(app.Properties["uName"].ToString()) + "&psw=" + Uri.EscapeDataString(app.Properties["uPass"].ToString()) + "&mrc=" + pMd.Id.ToString() + "&typ=1&rndc=" + TextGenerator.RandomString(4)}};
             lstduties = new ScrollView{ HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.FillAndExpand, IsVisible = false };
 
             Content = new StackLayout
