@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Specialized;
 using System.Linq;
 using Android.Content;
 using Agent2GO.Data;
@@ -37,8 +38,11 @@ namespace Agent2GO.Tests
             ((IEntryController)entry).SendCompleted();
             AppDriver.RunUntil(() => messages.ItemsSource.Cast<MsgConv>().LastOrDefault()?.Msg == "Yarın Şişli'ye geçiyorum.");
 
+            var added = false; // what the list's view is told
+            ((INotifyCollectionChanged)((ITemplatedItemsView<Cell>)messages).TemplatedItems).CollectionChanged += (s, e) => added |= e.Action == NotifyCollectionChangedAction.Add;
             GcmClient.Deliver(MainActivity.CurrentActivity, new Intent().PutExtra("message", "1:Ayşe Demir:Tamam, kolay gelsin|2026:12:25:10:00|0"));
-            AppDriver.RunUntil(() => ((IList)messages.ItemsSource).Cast<MsgConv>().Last().Msg == "Tamam, kolay gelsin");
+            AppDriver.RunUntil(() => added);
+            Assert.Equal("Tamam, kolay gelsin", ((IList)messages.ItemsSource).Cast<MsgConv>().Last().Msg);
             AppDriver.ForgetSavedParameters();
         }
     }

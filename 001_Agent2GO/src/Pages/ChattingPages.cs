@@ -3,6 +3,7 @@ using Agent2GO.Templates;
 using Plugin.Geolocator;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Agent2GO.Helpers;
 using Xamarin.Forms;
@@ -305,7 +306,7 @@ namespace Agent2GO.Pages
                     {
                         try
                         {
-                            lstmenu.ItemsSource = itms;
+                            lstmenu.ItemsSource = new ObservableCollection<MsgConv>(itms);
                             var LastItem = (lstmenu.ItemsSource).Cast<Object>().LastOrDefault();
                             if (LastItem != null)
                             {
@@ -346,7 +347,7 @@ namespace Agent2GO.Pages
                             Time = r.Time,
                             Typ = r.Typ
                         };
-                        (lstmenu.ItemsSource as List<MsgConv>).Add(con);
+                        (lstmenu.ItemsSource as ObservableCollection<MsgConv>)?.Add(con);
                         lstmenu.ScrollTo(con, ScrollToPosition.MakeVisible, false);
                     });
                 }
