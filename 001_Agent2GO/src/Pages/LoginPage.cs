@@ -146,7 +146,7 @@ namespace Agent2GO.Pages
 			{
 				string[] param = parameters.Split('|');
 
-				if(param.Length > 1)
+				if(param.Length > 2)
 				{
 					app.Properties["prm_KM"] = Convert.ToInt32(param[0]);
 					app.Properties["prm_RMB"] = Convert.ToInt32(param[1]) == 1 ? true : false;
