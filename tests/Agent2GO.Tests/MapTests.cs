@@ -36,6 +36,28 @@ namespace Agent2GO.Tests
         }
 
         [Fact]
+        public void ResponsibleStaffOffTheMapShowsInStaffPanelAndGoNavigates()
+        {
+            var (app, page, map) = AppDriver.OpenMap();
+            ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfind")).Activate();
+            var search = (PointSearchPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            var bar = AppDriver.Find<SearchBar>(search);
+            bar.Text = "Kadıköy Şarküteri";
+            ((ISearchBarController)bar).OnSearchButtonPressed();
+            var results = AppDriver.Find<ListView>(search);
+            AppDriver.RunUntil(() => results.ItemsSource != null);
+            results.SelectedItem = ((System.Collections.IEnumerable)results.ItemsSource).Cast<MapPin>().Single(p => p.Id == 104); // beyond the map's distance
+            AppDriver.Click(AppDriver.Find<Agent2GOButton>(page, b => b.Text == "SDE"));
+            var log = AppDriver.DeviceLog(_ =>
+            {
+                ((Acr.UserDialogs.UserDialogsImpl)Acr.UserDialogs.UserDialogs.Instance).LastActionSheet.Options.Single(o => o.Text == "Can Öztürk").Action();
+                AppDriver.Click(page.Descendants().OfType<Agent2GOButton>().Last(b => b.Text == app.language.BTN_GO));
+            });
+            Assert.Contains("geo:0,0?q=40.99,29.028 (Can", log);
+            AppDriver.ForgetSavedParameters();
+        }
+
+        [Fact]
         public void FilterShowsOnlyMarkersOfSelectedGroups()
         {
             var (app, page, map) = AppDriver.OpenMap();

@@ -470,13 +470,14 @@ namespace Agent2GO.Pages
                                         (pin as MapPin).Id = mr.Id;
                                         (pin as MapPin).Title = mr.FistName;
                                         (pin as MapPin).Type = MarkerType.User;
+                                        (pin as MapPin).Position = new Position(0, 0);
+                                        (pin as MapPin).Data = null;
                                         var markersdata = Agent2GOApp.ServiceManager.GetMarkerDataById(((int)app.Properties["cId"]), mr.Id, 1);
                                         if (markersdata.Count == 1)
                                         {
                                             (pin as MapPin).Data = markersdata[0];
+                                            (pin as MapPin).Position = new Position(markersdata[0].Lat, markersdata[0].Lng);
                                         }
-                                        (pin as MapPin).Position = new Position(0, 0);
-                                        (pin as MapPin).Data = null;
                                         (pin as MapPin).Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}",
                                         app.Properties["serverUrl"].ToString(), mr.Id,
                                         app.Properties["cId"].ToString(), TextGenerator.RandomString(4));
