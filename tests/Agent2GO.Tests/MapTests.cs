@@ -66,9 +66,15 @@ namespace Agent2GO.Tests
             AppDriver.Click(AppDriver.Find<Button>(filter, b => b.Text == "Tümünü Kaldır"));
             var items = ((System.Collections.IEnumerable)AppDriver.Find<ListView>(filter).ItemsSource).Cast<MapFilter>();
             items.Single(f => f.Type == MarkerType.POI && f.Title.Trim() == "Toptan").IsSelected = true;
+            Assert.Single(items, f => f.Type == MarkerType.Step && f.Title == "Bölge"); // user groups named as a POI group, with
+            var region = items.Single(f => f.Type == MarkerType.User && f.Group == "F1" && f.Title.Trim() == "Avrupa"); // a value a POI group has
+            var team = items.Single(f => f.Type == MarkerType.Step && f.Title == "Ekip");
+            team.IsSelected = true;
+            filter.SetFlag(team.Index, true); // as its switch does: all teams, no other user group
+            Assert.False(region.IsSelected);
             AppDriver.Click(AppDriver.Find<Button>(filter, b => b.Text == "Uygula"));
 
-            AppDriver.RunUntil(() => map.CustomPins.Cast<MapPin>().Where(p => p.IsVisible).Select(p => p.Id).SequenceEqual(new[] { 103 }));
+            AppDriver.RunUntil(() => map.CustomPins.Cast<MapPin>().Where(p => p.IsVisible).Select(p => p.Id).OrderBy(i => i).SequenceEqual(new[] { 2, 3, 103 }));
             AppDriver.ForgetSavedParameters();
         }
 

@@ -129,7 +129,7 @@ namespace Agent2GO.Pages
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
                 //Filters1
-                if (pn.Type == MarkerType.POI && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName1) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Type == MarkerType.Event && x.Group == "FN1" && x.Title == pn.Data.FilterName1) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -143,7 +143,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.POI && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter1) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Type == MarkerType.Poi && x.Group == "F1" && x.Title == "     " + pn.Data.Filter1) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -157,7 +157,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.POI && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName2) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Type == MarkerType.Event && x.Group == "FN2" && x.Title == pn.Data.FilterName2) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -171,7 +171,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.POI && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter2) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Type == MarkerType.Poi && x.Group == "F2" && x.Title == "     " + pn.Data.Filter2) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -185,7 +185,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.POI && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName3) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Type == MarkerType.Event && x.Group == "FN3" && x.Title == pn.Data.FilterName3) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -199,7 +199,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.POI && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter3) == -1)
+                if (pn.Type == MarkerType.POI && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Type == MarkerType.Poi && x.Group == "F3" && x.Title == "     " + pn.Data.Filter3) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -220,7 +220,7 @@ namespace Agent2GO.Pages
                 var pn = pt as MapPin;
                 //USERS
 
-                if (pn.Type == MarkerType.User && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName1) == -1)
+                if (pn.Type == MarkerType.User && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Type == MarkerType.Step && x.Group == "FN1" && x.Title == pn.Data.FilterName1) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -234,7 +234,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.User && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter1) == -1)
+                if (pn.Type == MarkerType.User && pn.Data.Filter1 != "" && filters.FindIndex(x => x.Type == MarkerType.User && x.Group == "F1" && x.Title == "     " + pn.Data.Filter1) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -248,7 +248,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.User && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName2) == -1)
+                if (pn.Type == MarkerType.User && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Type == MarkerType.Step && x.Group == "FN2" && x.Title == pn.Data.FilterName2) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -262,7 +262,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.User && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter2) == -1)
+                if (pn.Type == MarkerType.User && pn.Data.Filter2 != "" && filters.FindIndex(x => x.Type == MarkerType.User && x.Group == "F2" && x.Title == "     " + pn.Data.Filter2) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -276,7 +276,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.User && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Title == pn.Data.FilterName3) == -1)
+                if (pn.Type == MarkerType.User && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Type == MarkerType.Step && x.Group == "FN3" && x.Title == pn.Data.FilterName3) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -290,7 +290,7 @@ namespace Agent2GO.Pages
             }
             foreach(var pt in _pins){
                 var pn = pt as MapPin;
-                if (pn.Type == MarkerType.User && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Title == "     " + pn.Data.Filter3) == -1)
+                if (pn.Type == MarkerType.User && pn.Data.Filter3 != "" && filters.FindIndex(x => x.Type == MarkerType.User && x.Group == "F3" && x.Title == "     " + pn.Data.Filter3) == -1)
                 {
                     filters.Add(new MapFilter
                     {
@@ -330,8 +330,10 @@ namespace Agent2GO.Pages
                         }
                     }    
                 }else if(filters[inx].Type == MarkerType.Step){
+                    var gr = filters[inx].Group;
+                    var grp = "F" + gr[gr.Length - 1];
                     foreach(var f in filters){
-                        if(f.Type == MarkerType.User){
+                        if(f.Type == MarkerType.User && f.Group == grp){
                             f.IsSelected = IsToggled;
                         }
                     }    
