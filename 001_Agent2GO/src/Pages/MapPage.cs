@@ -1090,8 +1090,11 @@ namespace Agent2GO.Pages
 
             selectedMapPin = pin;
 
+            _iscalcdistanceoff = false;
+
             _lines.Clear();
             btnmerchinfo.IsEnabled = false;
+            btninforeports.IsEnabled = true;
             lbluserheaderinfokm.Text = app.language.MSG_KMCALCULATING;
 
             if (pin.Avatar == null)
