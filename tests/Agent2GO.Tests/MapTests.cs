@@ -99,6 +99,26 @@ namespace Agent2GO.Tests
         }
 
         [Fact]
+        public void SearchResultChosenWhileServiceIsDownShowsErrorAndPanel()
+        {
+            var (app, page, map) = AppDriver.OpenMap();
+            ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfind")).Activate();
+            var search = (PointSearchPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            var bar = AppDriver.Find<SearchBar>(search);
+            bar.Text = "Galata";
+            ((ISearchBarController)bar).OnSearchButtonPressed();
+            var results = AppDriver.Find<ListView>(search);
+            AppDriver.RunUntil(() => results.ItemsSource != null);
+
+            Agent2GOApp.ServiceManager.SetUrl("127.0.0.1:9"); // nothing listens there
+            try { results.SelectedItem = ((System.Collections.IEnumerable)results.ItemsSource).Cast<MapPin>().Single(); }
+            finally { Agent2GOApp.ServiceManager.SetUrl(AppDriver.Server); }
+            AppDriver.RunUntil(() => AppDriver.LastToast?.StartsWith("Ooops") == true);
+            Assert.NotNull(AppDriver.Find<Label>(page, l => l.Text == "Galata Büfe" && l.IsVisible));
+            AppDriver.ForgetSavedParameters();
+        }
+
+        [Fact]
         public void SelectedStaffShowsTodaysRoute()
         {
             var (app, page, map) = AppDriver.OpenMap();

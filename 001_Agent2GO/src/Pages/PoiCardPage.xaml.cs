@@ -345,14 +345,14 @@ namespace Agent2GO.Pages
 								merchsresponsible = Agent2GOApp.ServiceManager.GetPoiRouteMerchs((int)app.Properties["cId"], pMd.Id);
 								if (merchsresponsible.Count == 0)
 								{
-									btnduty.IsEnabled = false;
+									Device.BeginInvokeOnMainThread(() => btnduty.IsEnabled = false);
 								}
 								else
 								{
-									btnduty.IsEnabled = true;
+									Device.BeginInvokeOnMainThread(() => btnduty.IsEnabled = true);
 								}
 							}catch (Exception){
-								btnduty.IsEnabled = false;
+								Device.BeginInvokeOnMainThread(() => btnduty.IsEnabled = false);
 							}
 							try{
 								callperson = Agent2GOApp.ServiceManager.GetPoiCallPerson((int)app.Properties["cId"], pMd.Id);
@@ -369,7 +369,7 @@ namespace Agent2GO.Pages
 							}catch{
 								Device.BeginInvokeOnMainThread(() =>
 								{
-									btcall.IsEnabled = true;
+									btcall.IsEnabled = false;
 								});	
 							}
 							if (reports == null)

@@ -108,10 +108,17 @@ namespace Agent2GO.Pages
                         app.MasterPage.Detail.Navigation.PopAsync();
                         if (app.ActivePage is MapPage)
                         {
-                            var tmpData = Agent2GOApp.ServiceManager.GetMarkerDataById((int)app.Properties["cId"], (e.SelectedItem as MapPin).Id,((e.SelectedItem as MapPin).Type == MarkerType.User)? 1 : 0);
-                            if (tmpData.Count == 1)
+                            try
                             {
-                                (e.SelectedItem as MapPin).Data = tmpData[0];
+                                var tmpData = Agent2GOApp.ServiceManager.GetMarkerDataById((int)app.Properties["cId"], (e.SelectedItem as MapPin).Id,((e.SelectedItem as MapPin).Type == MarkerType.User)? 1 : 0);
+                                if (tmpData.Count == 1)
+                                {
+                                    (e.SelectedItem as MapPin).Data = tmpData[0];
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                ShowError(ex.Message);
                             }
                             (app.ActivePage as MapPage).ShowUserPinInfoPanel(e.SelectedItem as MapPin); 
                         }                     
@@ -123,10 +130,17 @@ namespace Agent2GO.Pages
                         app.MasterPage.Detail.Navigation.PopAsync();
                         if (app.ActivePage is MapPage)
                         {
-                            var tmpData = Agent2GOApp.ServiceManager.GetMarkerDataById((int)app.Properties["cId"], (e.SelectedItem as MapPin).Id, ((e.SelectedItem as MapPin).Type == MarkerType.User) ? 1 : 0);
-                            if (tmpData.Count == 1)
+                            try
                             {
-                                (e.SelectedItem as MapPin).Data = tmpData[0];
+                                var tmpData = Agent2GOApp.ServiceManager.GetMarkerDataById((int)app.Properties["cId"], (e.SelectedItem as MapPin).Id, ((e.SelectedItem as MapPin).Type == MarkerType.User) ? 1 : 0);
+                                if (tmpData.Count == 1)
+                                {
+                                    (e.SelectedItem as MapPin).Data = tmpData[0];
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                ShowError(ex.Message);
                             }
                             (app.ActivePage as MapPage).ShowPoiPinInfoPanel(e.SelectedItem as MapPin);
                         }
@@ -167,6 +181,8 @@ namespace Agent2GO.Pages
             try
             {
                 List<MapPin> lst= (lstmenu.ItemsSource as List<MapPin>);
+                if (lst == null)
+                    return;
                 if (pOType== 0)
                 {
                      lstmenu.ItemsSource = lst.OrderBy(o => o.Title).ToList();
