@@ -63,6 +63,30 @@ namespace Agent2GO.Tests
             AppDriver.ForgetSavedParameters();
         }
 
+        [Fact]
+        public void PoiDutySentAgainAfterServiceWasDownGoesToChosenStaff()
+        {
+            var app = AppDriver.LogIn("ayse", "ayse123");
+            AppDriver.RunUntil(() => app.MainPage is MasterAppPage);
+            var add = new AddDutyPage(false, 102, -1, null); // as the map's POI panel opens it
+            app.MasterPage.OpenDetailPage(add);
+            add.Descendants().OfType<Picker>().ElementAt(1).SelectedIndex = 0; // Mehmet, the POI's staff
+            add.Descendants().OfType<DatePicker>().Last().Date = DateTime.Today.AddDays(2);
+            AppDriver.Find<Entry>(add).Text = "Stand sayımı";
+            AppDriver.Find<Editor>(add).Text = "Standdaki ürünleri sayın.";
+            var send = AppDriver.Find<Agent2GOButton>(add, b => b.Text == app.language.BTN_SEND);
+            var dialogs = (Acr.UserDialogs.UserDialogsImpl)Acr.UserDialogs.UserDialogs.Instance;
+
+            Agent2GOApp.ServiceManager.SetUrl("127.0.0.1:9"); // nothing listens there
+            AppDriver.Click(send);
+            AppDriver.RunUntil(() => !dialogs.IsLoading);
+            Agent2GOApp.ServiceManager.SetUrl(AppDriver.Server);
+            AppDriver.Click(send);
+            AppDriver.RunUntil(() => !dialogs.IsLoading);
+            Assert.Contains(Agent2GOApp.ServiceManager.GetPSDuties(1, 2, 1), c => c.Title == "Stand sayımı");
+            AppDriver.ForgetSavedParameters();
+        }
+
         static CardView CardOf(Page page, string title) =>
             page.Descendants().OfType<CardView>().FirstOrDefault(c => AppDriver.Find<Label>(c, l => l.FormattedText?.ToString() == title) != null);
     }

@@ -178,7 +178,7 @@ namespace Agent2GO.Pages
                 var isphoto = chkmand.IsToggled;
                 var ismandatory = chkzorunlu.IsToggled;
                 
-                if (ismerch)
+                if (pIsMerch)
                 {
                     merchid = pRecId;
                     if (dutytype.SelectedIndex == 1 && dutypoi.SelectedIndex != -1)
