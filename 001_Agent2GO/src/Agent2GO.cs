@@ -120,12 +120,12 @@ namespace Agent2GO
         async Task StartListening()
         {
 
+            // Asks the geolocator for fixes accurate to within 30 metres.
+            CrossGeolocator.Current.DesiredAccuracy = 30;
+
             // A minimum distance of 0 reports movement of any size, and the true argument asks for
             // heading as well.
             await CrossGeolocator.Current.StartListeningAsync(2, 0, true);
-
-            // Asks the geolocator for fixes accurate to within 30 metres.
-            CrossGeolocator.Current.DesiredAccuracy = 30;
 
             // Each call adds the handler once and OnSleep removes it, so sleep and resume cycles
             // keep a single subscription.

@@ -22,12 +22,12 @@ namespace Agent2GO.Helpers
 
         public static async Task<GmsDirectionResult> GetDistance(Position origin, Position destination)
         {
-            var httpClient = new HttpClient(new NativeMessageHandler())
+            using var httpClient = new HttpClient(new NativeMessageHandler())
             {
                 BaseAddress = new Uri("https://maps.googleapis.com/maps/api/distancematrix/")
             };
 
-            var response = await httpClient.GetAsync(BuildQueryString(origin, destination));
+            using var response = await httpClient.GetAsync(BuildQueryString(origin, destination));
             // A non-success status yields null rather than an exception, while network errors from
             // GetAsync still propagate to the awaiting caller.
             if (response.IsSuccessStatusCode)

@@ -109,16 +109,14 @@ namespace Agent2GO.Pages
 						if (file == null)
 							return;
 
-						image.Source = ImageSource.FromStream (() => {
-							var stream = file.GetStream ();
-							using (MemoryStream ms = new MemoryStream()) {
-								file.GetStream().CopyTo(ms);
-								file.Dispose ();
-								imagedata = ms.ToArray();
-							}
-							file.Dispose();
-							return stream;
-						});
+						using (MemoryStream ms = new MemoryStream()) {
+							using (var stream = file.GetStream ())
+								stream.CopyTo(ms);
+							file.Dispose ();
+							imagedata = ms.ToArray();
+						}
+						var data = imagedata;
+						image.Source = ImageSource.FromStream (() => new MemoryStream (data));
 
 					}catch (Exception) {
 						ShowError(app.language.MSG_NOCAMERA);
@@ -138,16 +136,14 @@ namespace Agent2GO.Pages
 					if (file == null)
 						return;
 
-					image.Source = ImageSource.FromStream (() => {
-						var stream = file.GetStream ();
-						using (MemoryStream ms = new MemoryStream()) {
-							file.GetStream().CopyTo(ms);
-							file.Dispose ();
-							imagedata = ms.ToArray();
-						}
-						file.Dispose();
-						return stream;
-					});
+					using (MemoryStream ms = new MemoryStream()) {
+						using (var stream = file.GetStream ())
+							stream.CopyTo(ms);
+						file.Dispose ();
+						imagedata = ms.ToArray();
+					}
+					var data = imagedata;
+					image.Source = ImageSource.FromStream (() => new MemoryStream (data));
 				}
 
 			}) { Order = ToolbarItemOrder.Default, Priority = 0 });

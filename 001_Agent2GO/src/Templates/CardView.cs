@@ -108,7 +108,7 @@ namespace Agent2GO.Templates
                         }
                         catch (Exception ex)
                         {
-                            UserDialogs.Instance.ShowError(ex.Message, 6000);
+                            Device.BeginInvokeOnMainThread(() => (Application.Current as Agent2GOApp).MasterPage.ShowError(ex.Message));
                         }
 
                         // This runs after success, after an unavailable service and after a caught
