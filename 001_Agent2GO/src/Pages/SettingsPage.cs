@@ -179,10 +179,10 @@ namespace Agent2GO.Pages
 
                         byte[] imageByteArray = null;
                         
-                        var s1 = file.GetStream();
+                        using (var s1 = file.GetStream())
                         using (MemoryStream memoryStream = new MemoryStream())
                         {
-                            file.GetStream().CopyTo(memoryStream);
+                            s1.CopyTo(memoryStream);
                             file.Dispose();
 
                             imageByteArray = memoryStream.ToArray();
@@ -220,10 +220,10 @@ namespace Agent2GO.Pages
 
                         byte[] imageByteArray = null;
                         
-                        var s1 = file.GetStream();
+                        using (var s1 = file.GetStream())
                         using (MemoryStream memoryStream = new MemoryStream())
                         {
-                            file.GetStream().CopyTo(memoryStream);
+                            s1.CopyTo(memoryStream);
                             file.Dispose();
 
                             imageByteArray = memoryStream.ToArray();

@@ -61,9 +61,11 @@ namespace Agent2GO.Templates
             /* Lets set the stacklayout to ViewCell main View */
             this.View = stackLayout;
 
-            this.Tapped += delegate {
+            this.Tapped += async delegate {
+                var color = this.View.BackgroundColor;
                 this.View.BackgroundColor = Color.Red;
-                this.View.BackgroundColor = Color.Default;
+                await System.Threading.Tasks.Task.Delay(200);
+                this.View.BackgroundColor = color;
             };
 
 		}
