@@ -97,11 +97,11 @@ namespace Agent2GO.Droid
                 {
                     var dif = DateTime.Now - tarih;
                     var ret = "";
-                    if (dif.TotalDays > 1)
+                    if (dif.TotalDays >= 2)
                     {
                         ret = string.Format("{0:dd.MM.yyyy}", tarih);
                     }
-                    else if (dif.TotalDays == 1)
+                    else if (dif.TotalDays >= 1)
                     {
                         ret = "Dün";
                     }
@@ -110,7 +110,7 @@ namespace Agent2GO.Droid
                         ret = string.Format("{0:HH:mm}", tarih);
                     }
 
-                    var ret2 = new MsgConv() { Color = Xamarin.Forms.Color.FromHex("#fff"), HO = Xamarin.Forms.LayoutOptions.StartAndExpand, Time = ret, Msg = parts[0].Split(':')[2], WhomId = Convert.ToInt32(parts[0].Split(':')[0]), WhomName = parts[0].Split(':')[1], Typ = Convert.ToInt32(parts[2]) };
+                    var ret2 = new MsgConv() { Color = Xamarin.Forms.Color.FromHex("#fff"), HO = Xamarin.Forms.LayoutOptions.StartAndExpand, Time = ret, Msg = parts[0].Split(new[] { ':' }, 3)[2], WhomId = Convert.ToInt32(parts[0].Split(':')[0]), WhomName = parts[0].Split(':')[1], Typ = Convert.ToInt32(parts[2]) };
 
                     MainActivity.CurrentActivity.OnNotification(ret2);
                 }
@@ -124,7 +124,7 @@ namespace Agent2GO.Droid
                         .SetSmallIcon(global::Android.Resource.Drawable.SymActionEmail) // üst bar
                         .SetTicker("Agent ToGO")
                         .SetContentTitle("Agent ToGO")
-                        .SetContentText(parts[0].Split(':')[1] + ":" + parts[0].Split(':')[2])
+                        .SetContentText(parts[0].Split(':')[1] + ":" + parts[0].Split(new[] { ':' }, 3)[2])
                         .SetDefaults((int)(NotificationDefaults.Sound | NotificationDefaults.Vibrate))
                         .SetSound(Android.Media.RingtoneManager.GetDefaultUri(Android.Media.RingtoneType.Notification))
                         .SetAutoCancel(true)

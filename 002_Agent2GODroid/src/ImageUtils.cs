@@ -19,7 +19,8 @@ namespace Agent2GO.Droid
             if (bitmapConfig == null)            
                 bitmapConfig = Bitmap.Config.Argb8888;
             
-            bitmap = bitmap.Copy(bitmapConfig, true);
+            using (Bitmap decoded = bitmap)
+                bitmap = decoded.Copy(bitmapConfig, true);
 
             using (Canvas canvas = new Canvas(bitmap))
             {

@@ -43,7 +43,7 @@ namespace Agent2GO.Droid
 
 			try
 			{
-				a1 = Android.Provider.Settings.Secure.AndroidId;
+				a1 = Android.Provider.Settings.Secure.GetString(activity.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
 			}
 			catch { }
 			try
@@ -372,8 +372,8 @@ namespace Agent2GO.Droid
 						};
 						string tm1 = "";
 						var aa = DateTime.Now - Convert.ToDateTime(row["CDT"]);
-						if (aa.TotalDays > 1) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(row["CDT"]));
-						else if (aa.TotalDays == 1) tm1 = "Dün";
+						if (aa.TotalDays >= 2) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(row["CDT"]));
+						else if (aa.TotalDays >= 1) tm1 = "Dün";
 						else tm1 = string.Format("{0:HH:mm}", Convert.ToDateTime(row["CDT"]));
 
 						cc.Add1 = tm1;
@@ -410,8 +410,8 @@ namespace Agent2GO.Droid
 						}
 						string tm1 = "";
 						var aa = DateTime.Now - Convert.ToDateTime(row["CDT"]);
-						if (aa.TotalDays > 1) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(row["CDT"]));
-						else if (aa.TotalDays == 1) tm1 = "Dün";
+						if (aa.TotalDays >= 2) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(row["CDT"]));
+						else if (aa.TotalDays >= 1) tm1 = "Dün";
 						else tm1 = string.Format("{0:HH:mm}", Convert.ToDateTime(row["CDT"]));
 
 						z.Time = tm1;
@@ -454,8 +454,8 @@ namespace Agent2GO.Droid
 					}
 					string tm1 = "";
 					var aa = DateTime.Now - Convert.ToDateTime(ret.WDate);
-					if (aa.TotalDays > 1) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(ret.WDate));
-					else if (aa.TotalDays == 1) tm1 = "Dün";
+					if (aa.TotalDays >= 2) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(ret.WDate));
+					else if (aa.TotalDays >= 1) tm1 = "Dün";
 					else tm1 = string.Format("{0:HH:mm}", Convert.ToDateTime(ret.WDate));
 
 					msgConv.Time = tm1;

@@ -157,6 +157,7 @@ namespace Android.Content
 
         public virtual Resources Resources => Resources.System;
         public virtual PackageManager PackageManager { get; } = new PackageManager();
+        public virtual ContentResolver ContentResolver { get; } = new ContentResolver();
 
         public virtual object GetSystemService(string name)
         {
@@ -179,6 +180,8 @@ namespace Android.Content
     }
 
     public class ContextWrapper : Context { }
+
+    public class ContentResolver : Java.Lang.Object { }
 
     public class Intent : Java.Lang.Object
     {

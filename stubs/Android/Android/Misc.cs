@@ -20,6 +20,17 @@ namespace Android.Provider
         public static class Secure
         {
             public const string AndroidId = "android_id";
+
+            // This device's ANDROID_ID: 16 hex digits made at random on first use and kept with the device's files.
+            public static string GetString(Content.ContentResolver resolver, string name)
+            {
+                if (name != AndroidId)
+                    return null;
+                var file = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".android_id");
+                if (!System.IO.File.Exists(file))
+                    System.IO.File.WriteAllText(file, Guid.NewGuid().ToString("N").Substring(0, 16));
+                return System.IO.File.ReadAllText(file);
+            }
         }
     }
 }
