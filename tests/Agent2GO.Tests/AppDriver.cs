@@ -83,6 +83,19 @@ namespace Agent2GO.Tests
             return (app, page, map);
         }
 
+        // Searches from the map's search page and waits for the results.
+        public static ListView Search(Agent2GOApp app, MapPage page, string text)
+        {
+            ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfind")).Activate();
+            var search = (PointSearchPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
+            var bar = Find<SearchBar>(search);
+            bar.Text = text;
+            ((ISearchBarController)bar).OnSearchButtonPressed();
+            var results = Find<ListView>(search);
+            RunUntil(() => results.ItemsSource != null);
+            return results;
+        }
+
         // Opens a card's report tiles and waits for them to come from the server.
         public static (FlowListView Tiles, List<MapPin> Items) ReportTiles(Agent2GOApp app, Page first)
         {

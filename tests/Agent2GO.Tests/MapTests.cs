@@ -39,13 +39,7 @@ namespace Agent2GO.Tests
         public void ResponsibleStaffOffTheMapShowsInStaffPanelAndGoNavigates()
         {
             var (app, page, map) = AppDriver.OpenMap();
-            ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfind")).Activate();
-            var search = (PointSearchPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
-            var bar = AppDriver.Find<SearchBar>(search);
-            bar.Text = "Kadıköy Şarküteri";
-            ((ISearchBarController)bar).OnSearchButtonPressed();
-            var results = AppDriver.Find<ListView>(search);
-            AppDriver.RunUntil(() => results.ItemsSource != null);
+            var results = AppDriver.Search(app, page, "Kadıköy Şarküteri");
             results.SelectedItem = ((System.Collections.IEnumerable)results.ItemsSource).Cast<MapPin>().Single(p => p.Id == 104); // beyond the map's distance
             AppDriver.Click(AppDriver.Find<Agent2GOButton>(page, b => b.Text == "SDE"));
             var log = AppDriver.DeviceLog(_ =>
@@ -82,13 +76,7 @@ namespace Agent2GO.Tests
         public void SearchFindsPoiAndShowsItOnMap()
         {
             var (app, page, map) = AppDriver.OpenMap();
-            ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfind")).Activate();
-            var search = (PointSearchPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
-            var bar = AppDriver.Find<SearchBar>(search);
-            bar.Text = "Şişli";
-            ((ISearchBarController)bar).OnSearchButtonPressed();
-            var results = AppDriver.Find<ListView>(search);
-            AppDriver.RunUntil(() => results.ItemsSource != null);
+            var results = AppDriver.Search(app, page, "Şişli");
             var found = ((System.Collections.IEnumerable)results.ItemsSource).Cast<MapPin>().Single();
             Assert.Equal(103, found.Id);
 
@@ -102,13 +90,7 @@ namespace Agent2GO.Tests
         public void SearchResultChosenWhileServiceIsDownShowsErrorAndPanel()
         {
             var (app, page, map) = AppDriver.OpenMap();
-            ((IMenuItemController)page.ToolbarItems.First(t => t.Text == "btnfind")).Activate();
-            var search = (PointSearchPage)app.MasterPage.Detail.Navigation.NavigationStack.Last();
-            var bar = AppDriver.Find<SearchBar>(search);
-            bar.Text = "Galata";
-            ((ISearchBarController)bar).OnSearchButtonPressed();
-            var results = AppDriver.Find<ListView>(search);
-            AppDriver.RunUntil(() => results.ItemsSource != null);
+            var results = AppDriver.Search(app, page, "Galata");
 
             Agent2GOApp.ServiceManager.SetUrl("127.0.0.1:9"); // nothing listens there
             try { results.SelectedItem = ((System.Collections.IEnumerable)results.ItemsSource).Cast<MapPin>().Single(); }
