@@ -109,14 +109,7 @@ namespace Agent2GO.Pages
 						if (file == null)
 							return;
 
-						using (MemoryStream ms = new MemoryStream()) {
-							using (var stream = file.GetStream ())
-								stream.CopyTo(ms);
-							file.Dispose ();
-							imagedata = ms.ToArray();
-						}
-						var data = imagedata;
-						image.Source = ImageSource.FromStream (() => new MemoryStream (data));
+						ShowPic (file);
 
 					}catch (Exception) {
 						ShowError(app.language.MSG_NOCAMERA);
@@ -136,14 +129,7 @@ namespace Agent2GO.Pages
 					if (file == null)
 						return;
 
-					using (MemoryStream ms = new MemoryStream()) {
-						using (var stream = file.GetStream ())
-							stream.CopyTo(ms);
-						file.Dispose ();
-						imagedata = ms.ToArray();
-					}
-					var data = imagedata;
-					image.Source = ImageSource.FromStream (() => new MemoryStream (data));
+					ShowPic (file);
 				}
 
 			}) { Order = ToolbarItemOrder.Default, Priority = 0 });
@@ -176,6 +162,19 @@ namespace Agent2GO.Pages
 
 			Content = content;
 
+		}
+
+		// Reads the photo once, closing its stream, and shows it from those bytes.
+		void ShowPic (MediaFile file)
+		{
+			using (MemoryStream ms = new MemoryStream()) {
+				using (var stream = file.GetStream ())
+					stream.CopyTo(ms);
+				file.Dispose ();
+				imagedata = ms.ToArray();
+			}
+			var data = imagedata;
+			image.Source = ImageSource.FromStream (() => new MemoryStream (data));
 		}
 
 		public void DeletePic ()
