@@ -41,7 +41,7 @@ namespace Agent2GO.Templates
             // Posting to the main thread lets ShowError and ShowInfo be called from background
             // work.
             Device.BeginInvokeOnMainThread(() =>
-                UserDialogs.Instance.Toast(new ToastConfig($"{"Ooops"}, {message}")
+                UserDialogs.Instance.Toast(new ToastConfig($"Ooops, {message}")
                 {
                     BackgroundColor = System.Drawing.Color.Tomato,
                     MessageTextColor = System.Drawing.Color.White

@@ -19,7 +19,7 @@ namespace Agent2GO.Templates
     {
         public CardView(Card card,bool isEditable)
         {
-            Grid _grid = new Grid()
+            Grid grid = new Grid()
             {
                 Padding = new Thickness(0, 1, 1, 1),
                 RowSpacing = 1,
@@ -31,26 +31,26 @@ namespace Agent2GO.Templates
 
             // Rows are 70 high for details and 30 for the footer; columns are 4 for the status
             // strip, the remaining width for the label, then 50 and 100.
-            _grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(70, GridUnitType.Absolute) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(70, GridUnitType.Absolute) });
 
-            _grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(30, GridUnitType.Absolute) });
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(30, GridUnitType.Absolute) });
 
-            _grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(4, GridUnitType.Absolute) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(4, GridUnitType.Absolute) });
 
-            _grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
 
-            _grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(50, GridUnitType.Absolute) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(50, GridUnitType.Absolute) });
 
-            _grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(100, GridUnitType.Absolute) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(100, GridUnitType.Absolute) });
 
 
 
             // Spans are given as left, right, top, bottom with right and bottom exclusive: the
             // strip covers column 0 in both rows and the details cover columns 1 to 3 of row 0.
-            _grid.Children.Add(new CardStatusView(card), 0, 1, 0, 2);
-            _grid.Children.Add(new CardDetailsView(card), 1, 4, 0, 1);
+            grid.Children.Add(new CardStatusView(card), 0, 1, 0, 2);
+            grid.Children.Add(new CardDetailsView(card), 1, 4, 0, 1);
             // The status label sits at column 1, row 1; column 2 of the footer stays empty.
-            _grid.Children.Add(new IconLabelView(card.StatusMessageFileSource, card.StatusMessage), 1, 1);
+            grid.Children.Add(new IconLabelView(card.StatusMessageFileSource, card.StatusMessage), 1, 1);
 
             var btnStyle = new Style(typeof(Button))
             .Set(Button.BorderRadiusProperty, 1);
@@ -119,9 +119,9 @@ namespace Agent2GO.Templates
             }
     
 
-            _grid.Children.Add(button, 3, 1);
+            grid.Children.Add(button, 3, 1);
           
-            Content = _grid;
+            Content = grid;
         }
     }
     

@@ -37,7 +37,7 @@ namespace Agent2GO.Templates
             stackMsgContainer.Children.Add(lblMsg);
             stackMsgContainer.Children.Add(lblTime);
 
-            var f = new Frame
+            var msgFrame = new Frame
             {
                 HasShadow = true,
                 Padding = new Xamarin.Forms.Thickness(0,0,0,0),
@@ -45,9 +45,9 @@ namespace Agent2GO.Templates
                 Content = stackMsgContainer
             };
 
-            f.SetBinding(View.HorizontalOptionsProperty, "HO");
+            msgFrame.SetBinding(View.HorizontalOptionsProperty, "HO");
 
-            innerStack.Children.Add(f);
+            innerStack.Children.Add(msgFrame);
 
             innerStack.BackgroundColor = Color.Transparent;
 

@@ -9,11 +9,11 @@ namespace Agent2GO.Templates
 	{
 		public MenuItemChatTemplate ()
 		{
-            Image Image = new ImageCircle.Forms.Plugin.Abstractions.CircleImage
+            Image avatar = new ImageCircle.Forms.Plugin.Abstractions.CircleImage
             {
                 WidthRequest=42,HeightRequest=42,BorderColor=Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),FillColor=Xamarin.Forms.Color.Transparent,BorderThickness=1
             };
-            Image.SetBinding(Image.SourceProperty, new Binding("Avatar"));
+            avatar.SetBinding(Image.SourceProperty, new Binding("Avatar"));
 
             var stackLayout = new StackLayout {Padding=new Thickness(10, 0, 0, 0)};
             var stackContainer = new StackLayout { Orientation = StackOrientation.Vertical,VerticalOptions = LayoutOptions.Fill };            
@@ -23,10 +23,10 @@ namespace Agent2GO.Templates
             var lblTitle = new Label {HorizontalOptions = LayoutOptions.Fill,TextColor=Color.Black,FontAttributes=FontAttributes.Bold, FontSize=10 };
             var lblTime = new Label {HorizontalOptions=LayoutOptions.Fill, TextColor=Color.Gray,HorizontalTextAlignment=TextAlignment.End, FontSize=10 };
 
-            var lblLabel2 = new Label {HeightRequest=50, HorizontalOptions = LayoutOptions.Fill,TextColor=Color.Gray,VerticalOptions=LayoutOptions.Fill, FontSize=10 };
+            var lblMessage = new Label {HeightRequest=50, HorizontalOptions = LayoutOptions.Fill,TextColor=Color.Gray,VerticalOptions=LayoutOptions.Fill, FontSize=10 };
             lblTime.SetBinding(Label.TextProperty, "Add1");
             lblTitle.SetBinding(Label.TextProperty, "Description");
-            lblLabel2.SetBinding(Label.TextProperty, "Add2");
+            lblMessage.SetBinding(Label.TextProperty, "Add2");
 
             /* Lets set the stack background color to see how it overrides the base ViewCell */
             stackLayout.BackgroundColor = Color.White;
@@ -43,16 +43,16 @@ namespace Agent2GO.Templates
             lblTitle.FontAttributes = FontAttributes.Bold;
             lblTitle.FontSize = 10;
 
-            lblLabel2.TextColor = Color.Gray;
-            lblLabel2.HorizontalOptions = LayoutOptions.Fill;
-            lblLabel2.VerticalOptions = LayoutOptions.Fill;
-            lblLabel2.FontSize = 10;
+            lblMessage.TextColor = Color.Gray;
+            lblMessage.HorizontalOptions = LayoutOptions.Fill;
+            lblMessage.VerticalOptions = LayoutOptions.Fill;
+            lblMessage.FontSize = 10;
             /* Lets Start adding the control in our Layout Container */
-            innerStack.Children.Add(Image);            
+            innerStack.Children.Add(avatar);            
             topInnerStack.Children.Add(lblTitle);
             topInnerStack.Children.Add(lblTime);
             stackContainer.Children.Add(topInnerStack);
-            stackContainer.Children.Add(lblLabel2);
+            stackContainer.Children.Add(lblMessage);
             innerStack.Children.Add(stackContainer);
 
             /* Lets Add our Innerstack to the main stacklayout */

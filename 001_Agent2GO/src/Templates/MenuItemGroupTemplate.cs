@@ -10,7 +10,7 @@ namespace Agent2GO.Templates
     {
         public MenuItemGroupTemplate()
         {
-            var viewCell = new StackLayout();
+            var cellLayout = new StackLayout();
 
             var nameLabel = new Label
             {
@@ -35,12 +35,12 @@ namespace Agent2GO.Templates
                     }
                 };
 
-            viewCell.BackgroundColor = Helpers.Color.White;
+            cellLayout.BackgroundColor = Helpers.Color.White;
 
-            viewCell.Children.Add(stackLayoutMenu);
-            viewCell.VerticalOptions = LayoutOptions.Center;
+            cellLayout.Children.Add(stackLayoutMenu);
+            cellLayout.VerticalOptions = LayoutOptions.Center;
 
-            View = viewCell;
+            View = cellLayout;
 
         }
     }

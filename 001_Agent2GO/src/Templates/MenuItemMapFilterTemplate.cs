@@ -19,7 +19,7 @@ namespace Agent2GO.Templates
 				Spacing = 6
 			};
 
-			var lable = new Label {
+			var lblTitle = new Label {
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				VerticalOptions = LayoutOptions.Center,
 				VerticalTextAlignment = TextAlignment.Center,
@@ -34,14 +34,14 @@ namespace Agent2GO.Templates
 
 			/* Lets Add our Innerstack to the main stacklayout */
 			stackLayout.SetBinding (VisualElement.BackgroundColorProperty, "BackgroundColor");
-			lable.SetBinding (Label.TextProperty, "Title");
-			lable.SetBinding (Label.FontAttributesProperty, "FontAtt");
-			lable.SetBinding (Label.TextColorProperty, "TextColor");
+			lblTitle.SetBinding (Label.TextProperty, "Title");
+			lblTitle.SetBinding (Label.FontAttributesProperty, "FontAtt");
+			lblTitle.SetBinding (Label.TextColorProperty, "TextColor");
 			sw.SetBinding (Switch.IsToggledProperty, "IsSelected");
 			sw.SetBinding (Switch.ClassIdProperty, "Index");
 			sw.SetBinding (Switch.IsVisibleProperty, "IsVisible");
 
-			innerStack.Children.Add (lable);
+			innerStack.Children.Add (lblTitle);
 			innerStack.Children.Add (sw);
 			stackLayout.Children.Add(innerStack);
 			stackLayout.VerticalOptions = LayoutOptions.Center;

@@ -9,11 +9,11 @@ namespace Agent2GO.Templates
 	{
 		public MenuItemPointSearchTemplate ()
 		{
-            Image Image = new ImageCircle.Forms.Plugin.Abstractions.CircleImage
+            Image avatar = new ImageCircle.Forms.Plugin.Abstractions.CircleImage
             {
                 WidthRequest=42,HeightRequest=42,BorderColor=Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),FillColor=Xamarin.Forms.Color.Transparent,BorderThickness=1
             };
-            Image.SetBinding(Image.SourceProperty, new Binding("Avatar"));
+            avatar.SetBinding(Image.SourceProperty, new Binding("Avatar"));
 
             var stackLayout = new StackLayout { HeightRequest=80 };
             var stackContainer = new StackLayout { Orientation = StackOrientation.Vertical, VerticalOptions = LayoutOptions.Start };
@@ -27,7 +27,7 @@ namespace Agent2GO.Templates
             stackLayout.SetBinding(VisualElement.BackgroundColorProperty, "BackColor");            
 
             topInnerStack.Children.Add(lblTitle);
-            innerStack.Children.Add(Image);
+            innerStack.Children.Add(avatar);
             stackContainer.Children.Add(topInnerStack);
             stackContainer.Children.Add(lblDistance);
             innerStack.Children.Add(stackContainer);

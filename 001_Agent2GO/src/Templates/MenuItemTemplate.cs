@@ -11,7 +11,7 @@ namespace Agent2GO.Templates
         public MenuItemTemplate()
         {
             var image = new Image();
-            var viewCell = new StackLayout();
+            var cellLayout = new StackLayout();
 
             var titleLabel = new Label
             {
@@ -40,11 +40,11 @@ namespace Agent2GO.Templates
             image.WidthRequest = 22;
             image.HeightRequest = 22;
 
-            viewCell.BackgroundColor = Color.Transparent;
-            viewCell.Children.Add(stackLayoutMenu);
-            viewCell.VerticalOptions = LayoutOptions.Center;
+            cellLayout.BackgroundColor = Color.Transparent;
+            cellLayout.Children.Add(stackLayoutMenu);
+            cellLayout.VerticalOptions = LayoutOptions.Center;
 
-            View = viewCell;
+            View = cellLayout;
 
         }
     }
