@@ -71,11 +71,7 @@ namespace Agent2GO.Data
         void SetUserInfo(int pCId, int pUserId, string pFirstName, string pLastName);
 
         string[] GetMainReports(int pCId, int pUserId);
-        /// <summary>
-        /// The parameter is spelled pPoidId here and pPoiId in ServiceManager; arguments are passed
-        /// by position, so the names need not match.
-        /// </summary>
-        string[] GetPoiReports(int pCId, int pUserId, int pPoidId);
+        string[] GetPoiReports(int pCId, int pUserId, int pPoiId);
         string[] GetStaffReports(int pCId, int pUserId, int pStaffId);
 
         List<Poi> GetMerchRouteCustomers(int pCId, int pUserId);

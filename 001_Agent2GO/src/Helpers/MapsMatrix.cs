@@ -34,8 +34,7 @@ namespace Agent2GO.Helpers
             {
                 var jsonResult = await response.Content.ReadAsStringAsync();
 
-                var distanceResult = JsonConvert.DeserializeObject<TK.CustomMap.Api.Google.GmsDirectionResult>(jsonResult);
-                return distanceResult;
+                return JsonConvert.DeserializeObject<TK.CustomMap.Api.Google.GmsDirectionResult>(jsonResult);
             }
             return null;
         }

@@ -48,11 +48,11 @@ namespace Agent2GO.Pages
             var dutytype = new Picker { HorizontalOptions = LayoutOptions.Fill, TextColor = Color.Black };
             dutytype.Items.Add("Genel");
             dutytype.Items.Add("Mağaza");
-            var m = new Label { Text = app.language.MSG_PER };
+            var dutyperlbl = new Label { Text = app.language.MSG_PER };
             var dutyper = new Picker { HorizontalOptions = LayoutOptions.Fill, TextColor = Color.Black };
             var dutypoilbl = new Label { Text = app.language.MSG_POI };
             var dutypoi = new Picker { HorizontalOptions = LayoutOptions.Fill, TextColor = Color.Black };
-            var chkmand = new Switch { HorizontalOptions = LayoutOptions.Start };
+            var chkphoto = new Switch { HorizontalOptions = LayoutOptions.Start };
             var chkzorunlu = new Switch { HorizontalOptions = LayoutOptions.Start };
             dutytype.SelectedIndexChanged += (sender,args) =>
             {
@@ -65,11 +65,11 @@ namespace Agent2GO.Pages
                         if (Agent2GOApp.ServiceManager.IsServiceAvailable())
                         {
                             magazalist = Agent2GOApp.ServiceManager.GetMerchRouteCustomers((int)app.Properties["cId"], pRecId);
-                            foreach (var mer in magazalist)
+                            foreach (var poi in magazalist)
                             {
-                                if (mer.Name != null)
+                                if (poi.Name != null)
                                 {
-                                    dutypoi.Items.Add(mer.Name);
+                                    dutypoi.Items.Add(poi.Name);
                                 }
                             }
                         }
@@ -116,7 +116,7 @@ namespace Agent2GO.Pages
             {
                 dutytype.SelectedIndex = 0;
                 dutyper.IsVisible = false;
-                m.IsVisible = false;
+                dutyperlbl.IsVisible = false;
                 dutypoi.IsVisible = false;
                 dutypoilbl.IsVisible = false;
             }
@@ -133,15 +133,6 @@ namespace Agent2GO.Pages
             var setterwidth = new Setter { Property = VisualElement.WidthRequestProperty };
             Device.OnPlatform(iOS: () => { setterwidth.Value = 80; });
             btnstylesend.Setters.Add(setterwidth);
-            var btnstylecancel = new Style(typeof(Button))
-            {
-                Setters =
-                {
-                    new Setter {Property = VisualElement.BackgroundColorProperty, Value = Color.Red},
-                    new Setter {Property = Button.TextColorProperty, Value = Color.White},
-                    new Setter {Property = Button.BorderRadiusProperty, Value = 6},
-                }
-            };
             var btnsend = new Agent2GOButton
             {
                 Style = btnstylesend,
@@ -175,7 +166,7 @@ namespace Agent2GO.Pages
                     return;
                 }
                 UserDialogs.Instance.ShowLoading(app.language.MSG_LOADING, MaskType.Black);
-                var isphoto = chkmand.IsToggled;
+                var isphoto = chkphoto.IsToggled;
                 var ismandatory = chkzorunlu.IsToggled;
                 
                 if (pIsMerch)
@@ -265,7 +256,7 @@ namespace Agent2GO.Pages
                     edtnot.Text = data.MsgNote;
                     edtsdate.Date = data.StartDate;
                     edtedate.Date = data.EndDate;
-                    chkmand.IsToggled = data.IsPhoto;
+                    chkphoto.IsToggled = data.IsPhoto;
                     if (data.PhotoData != null)
                     {
                         imgdata = data.PhotoData;
@@ -337,7 +328,7 @@ namespace Agent2GO.Pages
                             HorizontalOptions = LayoutOptions.Fill,
                             Children =
                             {
-                                m,
+                                dutyperlbl,
                                 dutyper
                             }
                         },
@@ -357,7 +348,7 @@ namespace Agent2GO.Pages
                             Children =
                             {
                                 new Label {Text = app.language.MSG_TAKEPHOTO},
-                                chkmand
+                                chkphoto
                             }
                         },
                         new StackLayout()

@@ -144,7 +144,7 @@ namespace Agent2GO.Pages
 						Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.FillAndExpand,
 						Children = { new CircleImage() { 
 									WidthRequest = 72, HeightRequest = 72, BorderColor = Tap360Color.DarkGray.ToFormsColor(), FillColor = Color.Transparent, BorderThickness = 1,
-									Source = (ImageSource) string.Format ("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}",app.Properties ["serverUrl"].ToString (), (int)(app.Properties["uId"]),(int)(app.Properties["cId"]),TextGenerator.RandomString(4))
+									Source = string.Format ("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}",app.Properties ["serverUrl"].ToString (), (int)(app.Properties["uId"]),(int)(app.Properties["cId"]),TextGenerator.RandomString(4))
 								},
 							edtnot
 						}

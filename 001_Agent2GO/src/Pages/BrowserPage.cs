@@ -8,7 +8,6 @@ namespace Agent2GO.Pages
     {
         public BrowserPage(string url, string title = "")
         {
-            var app = Application.Current as Agent2GOApp;
             if (title == "")
                 Title = "Agent2GO";
             else

@@ -9,8 +9,6 @@ namespace Agent2GO.Pages
 	{
 		public BrowserRPPage ( string url, string title="") : base()
 		{
-			
-			var parent = Application.Current;
 			if ( title == "" )
 			{
 				Title = "Agent2GO";

@@ -91,21 +91,21 @@ namespace Agent2GO.Pages
                     {
                         try
                         {
-                            foreach (MapPin c in itms)
+                            foreach (MapPin pin in itms)
                             {
-                                c.Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}", app.Properties["serverUrl"].ToString(), c.Id, app.Properties["cId"].ToString(), TextGenerator.RandomString(4));
+                                pin.Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}", app.Properties["serverUrl"].ToString(), pin.Id, app.Properties["cId"].ToString(), TextGenerator.RandomString(4));
                             }
                             lstmenu.ItemsSource = itms;
                         }
-                        catch (Exception e2)
+                        catch (Exception ex)
                         {
-                            ShowError(e2.Message);
+                            ShowError(ex.Message);
                         }
                     });
                 }
-                catch (Exception e3)
+                catch (Exception ex)
                 {
-                    ShowError(e3.Message);
+                    ShowError(ex.Message);
                 }
                 Device.BeginInvokeOnMainThread(() =>
                 {
@@ -173,9 +173,9 @@ namespace Agent2GO.Pages
                         lstmenu.ItemsSource = itms;
                     });
                 }
-                catch (Exception e3)
+                catch (Exception ex)
                 {
-                    ShowError(e3.Message);
+                    ShowError(ex.Message);
                 }
                 Device.BeginInvokeOnMainThread(() =>
                 {
@@ -281,15 +281,14 @@ namespace Agent2GO.Pages
 
             this.ToolbarItems.Add(new ToolbarItem("btncard", "ico_ucard.png", () =>
             {
-                MasterAppPage mapage = app.MasterPage;
-                var itm = new MapPin
+                var staffPin = new MapPin
                 {
                     Title = pName,
-                    Id = (int)pMid,
+                    Id = pMid,
                     DistanceStr = "--",
-                    Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}", app.Properties["serverUrl"].ToString(), (int)pMid, app.Properties["cId"].ToString(), TextGenerator.RandomString(4)),                
+                    Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}", app.Properties["serverUrl"].ToString(), pMid, app.Properties["cId"].ToString(), TextGenerator.RandomString(4)),                
                 };
-                mapage.OpenDetailPage(new StaffCardPage(itm));
+                app.MasterPage.OpenDetailPage(new StaffCardPage(staffPin));
             }, ToolbarItemOrder.Default, 0));
             Content = grd;
         }
@@ -307,21 +306,21 @@ namespace Agent2GO.Pages
                         try
                         {
                             lstmenu.ItemsSource = new ObservableCollection<MsgConv>(itms);
-                            var LastItem = (lstmenu.ItemsSource).Cast<Object>().LastOrDefault();
-                            if (LastItem != null)
+                            var lastItem = (lstmenu.ItemsSource).Cast<Object>().LastOrDefault();
+                            if (lastItem != null)
                             {
-                                lstmenu.ScrollTo(LastItem, ScrollToPosition.MakeVisible, false);
+                                lstmenu.ScrollTo(lastItem, ScrollToPosition.MakeVisible, false);
                             }
                         }
-                        catch (Exception e3)
+                        catch (Exception ex)
                         {
-                            ShowError(e3.Message);
+                            ShowError(ex.Message);
                         }
                     });
                 }
-                catch (Exception e3)
+                catch (Exception ex)
                 {
-                    ShowError(e3.Message);
+                    ShowError(ex.Message);
                 }
             });
         }
@@ -339,7 +338,7 @@ namespace Agent2GO.Pages
                 {
                     Device.BeginInvokeOnMainThread(() =>
                     {
-                        var con = new MsgConv
+                        var message = new MsgConv
                         {
                             Color = r.Color,
                             HO = r.HO,
@@ -347,8 +346,8 @@ namespace Agent2GO.Pages
                             Time = r.Time,
                             Typ = r.Typ
                         };
-                        (lstmenu.ItemsSource as ObservableCollection<MsgConv>)?.Add(con);
-                        lstmenu.ScrollTo(con, ScrollToPosition.MakeVisible, false);
+                        (lstmenu.ItemsSource as ObservableCollection<MsgConv>)?.Add(message);
+                        lstmenu.ScrollTo(message, ScrollToPosition.MakeVisible, false);
                     });
                 }
                 else

@@ -48,9 +48,9 @@ namespace Agent2GO.Pages
 
         public void AddDuty()
         {
-            if ((Application.Current as Agent2GOApp).Properties.ContainsKey("sType"))
+            if (app.Properties.ContainsKey("sType"))
             {
-                if (Convert.ToInt32(app.Properties["sType"]) == 0)//Markets
+                if (Convert.ToInt32(app.Properties["sType"]) == 0)//Merch
                 {
                     app.MasterPage.OpenDetailPage(new AddDutyPage(true, (int)app.Properties["sMid"], -1, null));
                 }
@@ -91,16 +91,14 @@ namespace Agent2GO.Pages
                         {
                             try
                             {
-                                var ll = new StackLayout() { Spacing = 15, Padding = new Thickness(10), VerticalOptions = LayoutOptions.StartAndExpand };
+                                var cardList = new StackLayout() { Spacing = 15, Padding = new Thickness(10), VerticalOptions = LayoutOptions.StartAndExpand };
 
-                                foreach (Card iol in slist)
+                                foreach (Card card in slist)
                                 {
-                                    ll.Children.Add(new CardView(iol, true));
+                                    cardList.Children.Add(new CardView(card, true));
                                 }
 
-                                var wall = new ScrollView { Content = new StackLayout { Children = { ll } } };
-
-                                Content = wall;
+                                Content = new ScrollView { Content = new StackLayout { Children = { cardList } } };
                             }
                             catch (Exception ex)
                             {

@@ -21,29 +21,7 @@ namespace Agent2GO.Pages
 			Title = app.language.MSG_DUTYCARD;
 			Icon = null;
 
-			Style Sbtn = new Style (typeof(Button)) {
-				Setters = {
-					new Setter {
-						Property = VisualElement.BackgroundColorProperty,
-						Value = Tap360Color.Blue.ToFormsColor ()
-					},
-					new Setter {
-						Property = Button.TextColorProperty,
-						Value = Color.White
-					},
-					new Setter {
-						Property = Button.BorderRadiusProperty,
-						Value = 6
-					},
-					new Setter {
-						Property = VisualElement.HeightRequestProperty,
-						Value = 52
-					}
-				}
-			};
-
-
-			Image ImageAttach1 = new Image () { 
+			Image imgPhoto = new Image () { 
 				WidthRequest = 100, HeightRequest = 100, 
 				Source = (data.PhotoData == null) ? null : ImageSource.FromStream (() => new MemoryStream (data.PhotoData))
 			};
@@ -52,9 +30,9 @@ namespace Agent2GO.Pages
 				if (data.PhotoData != null)
 					app.MasterPage.OpenDetailPage (new ImageFullPage (data.PhotoData,this));
 			};
-			ImageAttach1.GestureRecognizers.Add (tgr);
+			imgPhoto.GestureRecognizers.Add (tgr);
 
-			Image ImageAttach2 = new Image () { 
+			Image imgRPhoto = new Image () { 
 				WidthRequest = 100, HeightRequest = 100,
 				Source = (data.RPhotoData == null) ? null : ImageSource.FromStream (() => new MemoryStream (data.RPhotoData))
 			};
@@ -63,10 +41,9 @@ namespace Agent2GO.Pages
 				if (data.RPhotoData != null)
 					app.MasterPage.OpenDetailPage (new ImageFullPage (data.RPhotoData,this));
 			};
-			ImageAttach2.GestureRecognizers.Add (tgr2);
+			imgRPhoto.GestureRecognizers.Add (tgr2);
 
-			ScrollView sV = new ScrollView ();
-			ScrollView _scrollView = sV;
+			var scrollView = new ScrollView ();
 
 			StackLayout content = new StackLayout {
 				Padding  = new Thickness(5,10,5,0),
@@ -78,7 +55,7 @@ namespace Agent2GO.Pages
 						VerticalOptions = LayoutOptions.StartAndExpand,
 						Children = { new CircleImage() { 
 								 	WidthRequest = 72, HeightRequest = 72, BorderColor = Tap360Color.DarkGray.ToFormsColor(), FillColor = Color.Transparent, BorderThickness = 1,
-									Source = (ImageSource) string.Format ("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}",app.Properties ["serverUrl"].ToString (), data.RecId,(int)(app.Properties["cId"]),TextGenerator.RandomString(4))
+									Source = string.Format ("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}",app.Properties ["serverUrl"].ToString (), data.RecId,(int)(app.Properties["cId"]),TextGenerator.RandomString(4))
 								},
 								new Label () { Text = data.RUserName }
 							}
@@ -109,14 +86,14 @@ namespace Agent2GO.Pages
 					new StackLayout () { 
 						Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.FillAndExpand,
 						Children = { 
-							ImageAttach1, ImageAttach2
+							imgPhoto, imgRPhoto
 						}
 					},
 				}
 			};
 
-			_scrollView.Content = content;
-			Content = _scrollView;
+			scrollView.Content = content;
+			Content = scrollView;
 
 		}
 

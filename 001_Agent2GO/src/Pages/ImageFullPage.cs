@@ -9,9 +9,9 @@ namespace Agent2GO.Pages
 
         public ImageFullPage(byte[] data, Agent2GOPage page)
         {
-            var ll = new StackLayout();
+            var layout = new StackLayout();
 
-            ll.Children.Add(new Image()
+            layout.Children.Add(new Image()
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
@@ -19,7 +19,7 @@ namespace Agent2GO.Pages
             });
 
 
-            Content = ll;
+            Content = layout;
 
             if (page is AddDutyPage || page is AddWallCommentPage)
             {

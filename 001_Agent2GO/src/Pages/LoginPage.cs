@@ -149,7 +149,7 @@ namespace Agent2GO.Pages
 				if(param.Length > 2)
 				{
 					app.Properties["prm_KM"] = Convert.ToInt32(param[0]);
-					app.Properties["prm_RMB"] = Convert.ToInt32(param[1]) == 1 ? true : false;
+					app.Properties["prm_RMB"] = Convert.ToInt32(param[1]) == 1;
 					app.Properties["prm_MPG"] = Convert.ToInt32(param[2]);
 				}
 
@@ -224,9 +224,9 @@ namespace Agent2GO.Pages
 			indicator.IsVisible = true;
 			indicator.IsRunning = true;
 
-			app.Properties["uName"] = edtUName.Text.ToString();
-			app.Properties["uPass"] = edtPass.Text.ToString();
-			app.Properties["serverUrl"] = edtServer.Text.ToString();
+			app.Properties["uName"] = edtUName.Text;
+			app.Properties["uPass"] = edtPass.Text;
+			app.Properties["serverUrl"] = edtServer.Text;
 
 			Task.Factory.StartNew(() => {
 
@@ -242,8 +242,8 @@ namespace Agent2GO.Pages
                             app.Properties["fName"] = user.Description;
                             app.Properties["email"] = user.EMail;
                             app.Properties["phone"] = user.Phone;
-                            app.Properties["ufirstName"] = Convert.ToString(user.FistName);
-                            app.Properties["ulastName"] = Convert.ToString(user.LastName);
+                            app.Properties["ufirstName"] = user.FistName;
+                            app.Properties["ulastName"] = user.LastName;
 
                             if (app.Latitude != 0)
                                 Agent2GOApp.ServiceManager.SendGPSPosition((int)app.Properties["cId"], (int)app.Properties["uId"], app.Latitude, app.Longitude);

@@ -30,7 +30,7 @@ namespace Agent2GO.Pages
                 Source = url
             };
 
-            var ai = new ActivityIndicator
+            var indicator = new ActivityIndicator
             {
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 Color = Color.Black,
@@ -40,7 +40,7 @@ namespace Agent2GO.Pages
             Content = new StackLayout
             {
                 Children = {
-					ai,
+					indicator,
 					browser,
 				}
             };
@@ -61,14 +61,14 @@ namespace Agent2GO.Pages
 
             browser.Navigated += (s, e) =>
             {
-                ai.IsVisible = false;
-                ai.IsRunning = false;
+                indicator.IsVisible = false;
+                indicator.IsRunning = false;
             };
 
             browser.Navigating += (s, e) =>
             {
-                ai.IsVisible = true;
-                ai.IsRunning = true;
+                indicator.IsVisible = true;
+                indicator.IsRunning = true;
             };
 
         }
@@ -77,21 +77,21 @@ namespace Agent2GO.Pages
         {
             tbfilter.Icon = (Application.Current as Agent2GOApp).Properties.ContainsKey("sType") ? "ico_filter.png" : "ico_filterav.png";
 
-            string t = "";
+            string filterQuery = "";
 
             if ((Application.Current as Agent2GOApp).Properties.ContainsKey("sType"))
             {
                 if ((int)(Application.Current as Agent2GOApp).Properties["sType"] == 0)
                 {
-                    t = "&smid=" + Convert.ToInt32((Application.Current as Agent2GOApp).Properties["sMid"]).ToString();
+                    filterQuery = "&smid=" + Convert.ToInt32((Application.Current as Agent2GOApp).Properties["sMid"]).ToString();
                 }
                 else
                 {
-                    t = "&spoid=" + Convert.ToInt32((Application.Current as Agent2GOApp).Properties["sMid"]).ToString();
+                    filterQuery = "&spoid=" + Convert.ToInt32((Application.Current as Agent2GOApp).Properties["sMid"]).ToString();
                 }
             }
 
-            browser.Source = urlPath + "&wgf=" + TextGenerator.RandomString(4) + t;
+            browser.Source = urlPath + "&wgf=" + TextGenerator.RandomString(4) + filterQuery;
         }
     }
 }

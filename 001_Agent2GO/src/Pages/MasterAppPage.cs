@@ -40,7 +40,7 @@ namespace Agent2GO.Pages
 			};
 			lstmenu.ItemTapped += (s,e) => ((ListView)s).SelectedItem = null;
 
-			Grid Header = new Grid { Padding = new Thickness(0,0,0,0), HorizontalOptions = LayoutOptions.FillAndExpand, 
+			Grid header = new Grid { Padding = new Thickness(0,0,0,0), HorizontalOptions = LayoutOptions.FillAndExpand, 
 				HeightRequest = Device.OnPlatform(280, 200, 0)
 			};
 
@@ -49,7 +49,7 @@ namespace Agent2GO.Pages
 					HorizontalOptions = LayoutOptions.Fill, VerticalOptions = LayoutOptions.Fill,
 					Aspect = Aspect.AspectFill,
 				};
-				Header.Children.Add(imgBack);
+				header.Children.Add(imgBack);
 
 				Grid lblLayout = new Grid { 
 					Padding = new Thickness(10,0,0,0),
@@ -103,20 +103,20 @@ namespace Agent2GO.Pages
 									}}
 							}}, lblLayout
 					}};
-				Header.Children.Add(headerLayout);
+				header.Children.Add(headerLayout);
 			// Menu page:
-				ContentPage tmpPage = new ContentPage {
+				ContentPage menuPage = new ContentPage {
 					BackgroundColor = Agent2GO.Helpers.Color.White,
 					Title = "Menu", Icon = "settings.png",
 					Content = new StackLayout {
-						Children = { Header, 
+						Children = { header, 
 							new StackLayout { Orientation = StackOrientation.Vertical, BackgroundColor = Agent2GO.Helpers.Color.White, VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, 
 							Children = {lstmenu}  }
 						}
 					}
 				};
 
-			Master = tmpPage;
+			Master = menuPage;
 
 			int prm_MPG =(int)app.Properties ["prm_MPG"];
 			if (prm_MPG == -10) {// Map
@@ -137,26 +137,26 @@ namespace Agent2GO.Pages
 				if (e.SelectedItem == null)
 					return;
 
-				AppMenuItem ami = ((AppMenuItem)e.SelectedItem);
+				AppMenuItem menuItem = ((AppMenuItem)e.SelectedItem);
 
-				if (ami.Id < -1) {
-					if (ami.Id == -10) {// app.language.MSG_MAP
+				if (menuItem.Id < -1) {
+					if (menuItem.Id == -10) {// app.language.MSG_MAP
 						this.OpenDetailMenuPage(new MapPage(app));
-					} else if (ami.Id == -20) {// app.language.MSG_WALL
+					} else if (menuItem.Id == -20) {// app.language.MSG_WALL
 						this.OpenDetailMenuPage(new MWallPage(string.Format("http://{0}/agent/mobile_wall.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString()))));
-					} else if (ami.Id == -25) {// app.language.MSG_CHAT
+					} else if (menuItem.Id == -25) {// app.language.MSG_CHAT
 						this.OpenDetailMenuPage(new ChattingPage(app));
-					} else if (ami.Id == -30) {// app.language.MSG_DUTY
+					} else if (menuItem.Id == -30) {// app.language.MSG_DUTY
 						this.OpenDetailMenuPage(new DutiesPage());
-					} else if (ami.Id == -40) {// Visit Chart
+					} else if (menuItem.Id == -40) {// Visit Chart
 						this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobile_chart_visit.aspx?unm={1}&psw={2}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString())), ""));
-					} else if (ami.Id == -45) {// app.language.MSG_SETNGS
+					} else if (menuItem.Id == -45) {// app.language.MSG_SETNGS
 						this.OpenDetailPage(new SettingsPage());
-					} else if (ami.Id == -50) {// app.language.MSG_EXIT
+					} else if (menuItem.Id == -50) {// app.language.MSG_EXIT
 						app.MainPage = new LoginPage(false);
 					}
 				} else {
-					this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobiles/wallreportrouter.aspx?unm={1}&psw={2}&id={3}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString()), ami.Id.ToString()), ami.Title));
+					this.OpenDetailMenuPage(new BrowserPage(string.Format("http://{0}/agent/mobiles/wallreportrouter.aspx?unm={1}&psw={2}&id={3}", app.Properties["serverUrl"].ToString(),Uri.EscapeDataString(app.Properties["uName"].ToString()), Uri.EscapeDataString(app.Properties["uPass"].ToString()), menuItem.Id.ToString()), menuItem.Title));
 				}
 				this.IsPresented = false;
 			};
@@ -177,12 +177,12 @@ namespace Agent2GO.Pages
 				Task.Factory.StartNew(() => {
 					try {	
 						if(Agent2GOApp.ServiceManager.IsServiceAvailable()){
-							var mm = Agent2GOApp.ServiceManager.GetNotificationCounts((int)(Application.Current as Agent2GOApp).Properties["cId"],(int)(Application.Current as Agent2GOApp).Properties["uId"]);
-							if (mm != null) {
+							var counts = Agent2GOApp.ServiceManager.GetNotificationCounts((int)(Application.Current as Agent2GOApp).Properties["cId"],(int)(Application.Current as Agent2GOApp).Properties["uId"]);
+							if (counts != null) {
 								Device.BeginInvokeOnMainThread (() => {
-									lbli_msgc.Text = mm.M.ToString();
-									lbli_bgnc.Text = mm.W.ToString();
-									lbli_dtyc.Text = mm.D.ToString();
+									lbli_msgc.Text = counts.M.ToString();
+									lbli_bgnc.Text = counts.W.ToString();
+									lbli_dtyc.Text = counts.D.ToString();
 								});
 							}
 						}else{
@@ -262,7 +262,7 @@ namespace Agent2GO.Pages
 			return val.Length > 30 ? val.Substring(0, 28) + "..." : val;
 		}
 
-		private void rp(Object s, EventArgs e) {
+		private void OpenDuties(Object s, EventArgs e) {
 			this.IsPresented = false;
 			this.OpenDetailMenuPage(new DutiesPage());
 		}

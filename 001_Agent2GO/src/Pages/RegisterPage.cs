@@ -48,16 +48,16 @@ namespace Agent2GO.Pages
 				TextColor = Color.Gray.ToFormsColor (),
 				HorizontalTextAlignment = TextAlignment.Center
 			};
-			Grid gi = new Grid () {
+			Grid layoutInputs = new Grid () {
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				HorizontalOptions = LayoutOptions.Center
 			};
-			gi.RowDefinitions.Add (new RowDefinition { Height = 50 });
-			gi.RowDefinitions.Add (new RowDefinition { Height = GridLength.Auto });
-			gi.ColumnDefinitions.Add (new ColumnDefinition { Width = new GridLength (10, GridUnitType.Absolute) });
-			gi.ColumnDefinitions.Add (new ColumnDefinition { Width = 300 });
-			gi.ColumnDefinitions.Add (new ColumnDefinition { Width = new GridLength (10, GridUnitType.Absolute) });
-			gi.Children.Add (edtEMail, 1, 1);
+			layoutInputs.RowDefinitions.Add (new RowDefinition { Height = 50 });
+			layoutInputs.RowDefinitions.Add (new RowDefinition { Height = GridLength.Auto });
+			layoutInputs.ColumnDefinitions.Add (new ColumnDefinition { Width = new GridLength (10, GridUnitType.Absolute) });
+			layoutInputs.ColumnDefinitions.Add (new ColumnDefinition { Width = 300 });
+			layoutInputs.ColumnDefinitions.Add (new ColumnDefinition { Width = new GridLength (10, GridUnitType.Absolute) });
+			layoutInputs.Children.Add (edtEMail, 1, 1);
 			var btnstyle = new Style (typeof(Button)) {
 				Setters = {
 					new Setter () {
@@ -96,11 +96,11 @@ namespace Agent2GO.Pages
 				HorizontalOptions = LayoutOptions.Center
 			};
 			btnOk.Clicked += BtnOk_Clicked;
-			ScrollView cont = new ScrollView {  };
+			ScrollView scrollView = new ScrollView {  };
 			var content = new StackLayout {
 				VerticalOptions = LayoutOptions.StartAndExpand,
 				Children = {
-					gi,
+					layoutInputs,
 					btnOk,
 					lblRes,
 					new Label {
@@ -118,8 +118,8 @@ namespace Agent2GO.Pages
 					indicator
 				}
 			};
-			cont.Content = content;
-			Content = cont;
+			scrollView.Content = content;
+			Content = scrollView;
 		}
 		void BtnOk_Clicked (object sender, EventArgs e)
 		{

@@ -129,7 +129,7 @@ namespace Agent2GO.Pages
                 UserDialogs.Instance.ActionSheet(ac);
             };
 
-            var btnstyle1 = new Agent2GOButton
+            var btnEditAvatar = new Agent2GOButton
             {
                 FontSize = 10,
                 TextColor = Agent2GO.Helpers.Color.Blue.ToFormsColor(),
@@ -151,7 +151,7 @@ namespace Agent2GO.Pages
                 Source = ("http://" + app.Properties["serverUrl"].ToString() + "/agent2gors/reqimg.aspx?avt=" + (int)app.Properties["uId"] + "&cid=" + (int)app.Properties["cId"] + "&g=" + TextGenerator.RandomString(4))
             };
 
-            btnstyle1.Clicked += (s, e) =>
+            btnEditAvatar.Clicked += (s, e) =>
             {
                 var ac = new ActionSheetConfig();
                 ac.SetTitle(app.language.MSG_SLC);
@@ -179,10 +179,10 @@ namespace Agent2GO.Pages
 
                         byte[] imageByteArray = null;
                         
-                        using (var s1 = file.GetStream())
+                        using (var photoStream = file.GetStream())
                         using (MemoryStream memoryStream = new MemoryStream())
                         {
-                            s1.CopyTo(memoryStream);
+                            photoStream.CopyTo(memoryStream);
                             file.Dispose();
 
                             imageByteArray = memoryStream.ToArray();
@@ -220,10 +220,10 @@ namespace Agent2GO.Pages
 
                         byte[] imageByteArray = null;
                         
-                        using (var s1 = file.GetStream())
+                        using (var photoStream = file.GetStream())
                         using (MemoryStream memoryStream = new MemoryStream())
                         {
-                            s1.CopyTo(memoryStream);
+                            photoStream.CopyTo(memoryStream);
                             file.Dispose();
 
                             imageByteArray = memoryStream.ToArray();
@@ -262,7 +262,7 @@ namespace Agent2GO.Pages
                         Children =
                         {
 
-                            new StackLayout{ HorizontalOptions = LayoutOptions.FillAndExpand, Orientation = StackOrientation.Vertical, Spacing = 0, Children = { img, btnstyle1 } },
+                            new StackLayout{ HorizontalOptions = LayoutOptions.FillAndExpand, Orientation = StackOrientation.Vertical, Spacing = 0, Children = { img, btnEditAvatar } },
 
 
                             new Label { HorizontalOptions = LayoutOptions.FillAndExpand, VerticalTextAlignment = TextAlignment.Center, VerticalOptions = LayoutOptions.FillAndExpand, Text = app.language.MSG_SETLBL1, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor() },
