@@ -113,15 +113,15 @@ namespace Agent2GO.Pages
 
         void GenerateFilterItems(){
 
-            var IsVisible = true;
+            var selectByDefault = true;
 
             if(app.appliedFilters.Count > 0){
-                IsVisible = false;
+                selectByDefault = false;
             }
 
             filters.Clear();
             int inx = 0;
-            filters.Add(new MapFilter{ Index = inx, Title = "Müşteriler",IsVisible = false, IsSelected = IsVisible, 
+            filters.Add(new MapFilter{ Index = inx, Title = "Müşteriler",IsVisible = false, IsSelected = selectByDefault, 
                 FontAtt=FontAttributes.Bold, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Color.Transparent,
                 Group = "X1", Type = MarkerType.Event
             });
@@ -135,7 +135,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = pn.Data.FilterName1,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
                         Group = "FN1", Type = MarkerType.Event
                     });
                     inx++;
@@ -149,7 +149,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = "     " + pn.Data.Filter1,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
                         Group = "F1", Type = MarkerType.Poi
                     });
                     inx++;
@@ -163,7 +163,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = pn.Data.FilterName2,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
                         Group = "FN2", Type = MarkerType.Event
                     });
                     inx++;
@@ -177,7 +177,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = "     " + pn.Data.Filter2,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
                         Group = "F2", Type = MarkerType.Poi
                     });
                     inx++;
@@ -191,7 +191,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = pn.Data.FilterName3,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
                         Group = "FN3", Type = MarkerType.Event
                     });
                     inx++;
@@ -205,13 +205,13 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = "     " + pn.Data.Filter3,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
                         Group = "F3", Type = MarkerType.Poi
                     });
                     inx++;
                 }
             }
-            filters.Add(new MapFilter{ Index = inx, Title = "Kullanıcılar",IsVisible = false, IsSelected = IsVisible, 
+            filters.Add(new MapFilter{ Index = inx, Title = "Kullanıcılar",IsVisible = false, IsSelected = selectByDefault, 
                 FontAtt=FontAttributes.Bold, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Color.Transparent,
                 Group = "X2", Type = MarkerType.Step
             });
@@ -226,7 +226,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = pn.Data.FilterName1,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
                         Group = "FN1", Type = MarkerType.Step
                     });
                     inx++;
@@ -240,7 +240,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = "     " + pn.Data.Filter1,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
                         Group = "F1", Type = MarkerType.User
                     });
                     inx++;
@@ -254,7 +254,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = pn.Data.FilterName2,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
                         Group = "FN2", Type = MarkerType.Step
                     });
                     inx++;
@@ -268,7 +268,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = "     " + pn.Data.Filter2,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
                         Group = "F2", Type = MarkerType.User
                     });
                     inx++;
@@ -282,7 +282,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = pn.Data.FilterName3,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.DarkGray.ToFormsColor(),BackgroundColor = Agent2GO.Helpers.Color.LightGray.ToFormsColor(),
                         Group = "FN3", Type = MarkerType.Step
                     });
                     inx++;
@@ -296,7 +296,7 @@ namespace Agent2GO.Pages
                     {
                         Index = inx,
                         Title = "     " + pn.Data.Filter3,
-                        IsVisible = true, IsSelected = IsVisible, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
+                        IsVisible = true, IsSelected = selectByDefault, TextColor = Agent2GO.Helpers.Color.Gray.ToFormsColor(),BackgroundColor = Color.Transparent,
                         Group = "F3", Type = MarkerType.User
                     });
                     inx++;
@@ -304,9 +304,9 @@ namespace Agent2GO.Pages
             }
 
             foreach(var filt in filters){
-                var nf = app.appliedFilters.Find(x => x.Type == filt.Type && x.Group == filt.Group && x.Title == filt.Title);
-                if(nf != null){
-                    filt.IsSelected = nf.IsSelected;
+                var appliedFilter = app.appliedFilters.Find(x => x.Type == filt.Type && x.Group == filt.Group && x.Title == filt.Title);
+                if(appliedFilter != null){
+                    filt.IsSelected = appliedFilter.IsSelected;
                 }
             }
 

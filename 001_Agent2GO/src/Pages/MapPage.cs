@@ -250,13 +250,13 @@ namespace Agent2GO.Pages
             Slider slider = new Slider { Value = Convert.ToInt32(app.Properties["prm_KM"]), Minimum = 0, Maximum = 100, HorizontalOptions = LayoutOptions.FillAndExpand };
 
             
-            var btn5 = new Agent2GOButton { Style= _btnyesstyle, FontAttributes = FontAttributes.Bold, Text = app.Properties["prm_KM"].ToString()+" KM", HorizontalOptions = LayoutOptions.End };
+            var btnDistance = new Agent2GOButton { Style= _btnyesstyle, FontAttributes = FontAttributes.Bold, Text = app.Properties["prm_KM"].ToString()+" KM", HorizontalOptions = LayoutOptions.End };
             Device.OnPlatform(() =>
             {
-                btn5.WidthRequest = 60;
+                btnDistance.WidthRequest = 60;
             });
             
-            btn5.Clicked += (s, e) =>
+            btnDistance.Clicked += (s, e) =>
             {
                 distance = (int)slider.Value;
                 if (distance == 0)
@@ -287,7 +287,7 @@ namespace Agent2GO.Pages
             };
             slider.ValueChanged += (s, e) =>
             {
-                btn5.Text = ((int)e.NewValue).ToString()+" KM";
+                btnDistance.Text = ((int)e.NewValue).ToString()+" KM";
 
             };
 
@@ -313,7 +313,7 @@ namespace Agent2GO.Pages
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     Children = {
                               slider,
-                              btn5                               
+                              btnDistance                               
                     }
                 }
             };
@@ -453,36 +453,36 @@ namespace Agent2GO.Pages
                             {
                                 if (app.ActivePage is MapPage)
                                 {
-                                    TKCustomMapPin pin = new MapPin();
-                                    var flag = false;
+                                    MapPin pin = new MapPin();
+                                    var found = false;
                                     foreach(var p in _pins)
                                     {
                                         if (p.Title == mr.FistName)
                                         {
-                                            pin = p;
-                                            flag = true;
-                                            selectedMapPin = pin as MapPin;
-                                            (app.ActivePage as MapPage).ShowUserPinInfoPanel(pin as MapPin);
+                                            pin = p as MapPin;
+                                            found = true;
+                                            selectedMapPin = pin;
+                                            (app.ActivePage as MapPage).ShowUserPinInfoPanel(pin);
                                         }
                                     }
-                                    if (!flag)
+                                    if (!found)
                                     {
-                                        (pin as MapPin).Id = mr.Id;
-                                        (pin as MapPin).Title = mr.FistName;
-                                        (pin as MapPin).Type = MarkerType.User;
-                                        (pin as MapPin).Position = new Position(0, 0);
-                                        (pin as MapPin).Data = null;
+                                        pin.Id = mr.Id;
+                                        pin.Title = mr.FistName;
+                                        pin.Type = MarkerType.User;
+                                        pin.Position = new Position(0, 0);
+                                        pin.Data = null;
                                         var markersdata = Agent2GOApp.ServiceManager.GetMarkerDataById(((int)app.Properties["cId"]), mr.Id, 1);
                                         if (markersdata.Count == 1)
                                         {
-                                            (pin as MapPin).Data = markersdata[0];
-                                            (pin as MapPin).Position = new Position(markersdata[0].Lat, markersdata[0].Lng);
+                                            pin.Data = markersdata[0];
+                                            pin.Position = new Position(markersdata[0].Lat, markersdata[0].Lng);
                                         }
-                                        (pin as MapPin).Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}",
+                                        pin.Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}",
                                         app.Properties["serverUrl"].ToString(), mr.Id,
                                         app.Properties["cId"].ToString(), TextGenerator.RandomString(4));
-                                        selectedMapPin = pin as MapPin;
-                                        (app.ActivePage as MapPage).ShowUserPinInfoPanel(pin as MapPin);
+                                        selectedMapPin = pin;
+                                        (app.ActivePage as MapPage).ShowUserPinInfoPanel(pin);
                                     }
                                 }
                             });
@@ -1230,9 +1230,9 @@ namespace Agent2GO.Pages
             }
             else
             {
-                var flag1 = false;
-                var flag2 = false;
-                var flag3 = false;
+                var filter1Matches = false;
+                var filter2Matches = false;
+                var filter3Matches = false;
 
 
                 if (marker.Type == MarkerType.User)
@@ -1250,13 +1250,13 @@ namespace Agent2GO.Pages
                         {
                             if (f.Title.Trim() == marker.Filter1)
                             {
-                                flag1 = true;
+                                filter1Matches = true;
                                 break;
                             }
                         }
                     }
                     else
-                        flag1 = true;
+                        filter1Matches = true;
 
                     if (selfilt2.Count > 0)
                     {
@@ -1264,13 +1264,13 @@ namespace Agent2GO.Pages
                         {
                             if (f.Title.Trim() == marker.Filter2)
                             {
-                                flag2 = true;
+                                filter2Matches = true;
                                 break;
                             }
                         }
                     }
                     else
-                        flag2 = true;
+                        filter2Matches = true;
 
                     if (selfilt3.Count > 0)
                     {
@@ -1278,14 +1278,14 @@ namespace Agent2GO.Pages
                         {
                             if (f.Title.Trim() == marker.Filter3)
                             {
-                                flag3 = true;
+                                filter3Matches = true;
                                 break;
                             }
                         }
                     }
                     else
-                        flag3 = true;
-                    return flag1 && flag2 && flag3;
+                        filter3Matches = true;
+                    return filter1Matches && filter2Matches && filter3Matches;
                 }
                 else if (marker.Type == MarkerType.POI)
                 {
@@ -1302,13 +1302,13 @@ namespace Agent2GO.Pages
                         {
                             if (f.Title.Trim() == marker.Filter1)
                             {
-                                flag1 = true;
+                                filter1Matches = true;
                                 break;
                             }
                         }
                     }
                     else
-                        flag1 = true;
+                        filter1Matches = true;
 
                     if (selfilt2.Count > 0)
                     {
@@ -1316,13 +1316,13 @@ namespace Agent2GO.Pages
                         {
                             if (f.Title.Trim() == marker.Filter2)
                             {
-                                flag2 = true;
+                                filter2Matches = true;
                                 break;
                             }
                         }
                     }
                     else
-                        flag2 = true;
+                        filter2Matches = true;
 
                     if (selfilt3.Count > 0)
                     {
@@ -1330,14 +1330,14 @@ namespace Agent2GO.Pages
                         {
                             if (f.Title.Trim() == marker.Filter3)
                             {
-                                flag3 = true;
+                                filter3Matches = true;
                                 break;
                             }
                         }
                     }
                     else
-                        flag3 = true;
-                    return flag1 && flag2 && flag3;
+                        filter3Matches = true;
+                    return filter1Matches && filter2Matches && filter3Matches;
                 }
                 return true;
             }
@@ -1370,7 +1370,7 @@ namespace Agent2GO.Pages
                                 _lines.Clear();
                                 _routes.Clear();
 
-                                int _cnt1 = 0, _cnt2 = 0, _cnt3 = 0;
+                                int managerCount = 0, sdeCount = 0, poiCount = 0;
                                 foreach (var marker in markers)
                                 {
                                     var mp = new MapPin()
@@ -1389,9 +1389,9 @@ namespace Agent2GO.Pages
                                         if (mp.Type == MarkerType.User)
                                         {
                                             if (marker.Group1 == "Yönetici")
-                                                _cnt1++;
+                                                managerCount++;
                                             else
-                                                _cnt2++;
+                                                sdeCount++;
                                             mp.Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}&g={3}", 
                                                 app.Properties["serverUrl"].ToString(), marker.Id, 
                                                 app.Properties["cId"].ToString(), TextGenerator.RandomString(4));
@@ -1402,12 +1402,12 @@ namespace Agent2GO.Pages
                                             mp.Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?poi={1}&cid={2}&g={3}", 
                                                 app.Properties["serverUrl"].ToString(), marker.Id, 
                                                 app.Properties["cId"].ToString(), TextGenerator.RandomString(4));
-                                            _cnt3++;
+                                            poiCount++;
                                         }
                                     }
                                     if(mp.Image != null)
                                         mp.Anchor = new Point(0.5, .8);
-                                    _pins.Add(mp as TKCustomMapPin);
+                                    _pins.Add(mp);
 
                                 }
 
@@ -1427,7 +1427,7 @@ namespace Agent2GO.Pages
                                     new Position(app.Latitude, app.Longitude),
                                     Distance.FromKilometers(distance * 0.95)
                                     );
-                                ShowInfo(string.Format(app.language.MSG_POSMEAFOUND, _cnt1, _cnt2, _cnt3));
+                                ShowInfo(string.Format(app.language.MSG_POSMEAFOUND, managerCount, sdeCount, poiCount));
                             }
                             catch (Exception ex)
                             {
@@ -1492,7 +1492,7 @@ namespace Agent2GO.Pages
                                 {
                                     if (m.Type == MarkerType.POI)
                                     {
-                                        var mp0 = new MapPin()
+                                        var poiPin = new MapPin()
                                         {
                                             Id = _cnt,
                                             Title = m.Description,
@@ -1504,7 +1504,7 @@ namespace Agent2GO.Pages
                                             IsVisible = true
                                         };
 
-                                        _pins.Add(mp0 as TKCustomMapPin);
+                                        _pins.Add(poiPin);
                                     }
                                 }
 
@@ -1526,7 +1526,7 @@ namespace Agent2GO.Pages
                                             IsVisible = true
                                         };
 
-                                        _pins.Add(mp as TKCustomMapPin);
+                                        _pins.Add(mp);
 
                                         if (_lastpos.Latitude > 0)
                                         {

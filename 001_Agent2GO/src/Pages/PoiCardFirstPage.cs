@@ -36,7 +36,7 @@ namespace Agent2GO.Pages
 			lst.FlowItemTapped += (s, e) => {
 				if (e.Item != null) {
 					if((e.Item as MapPin).Id==-98) {
-						app.MasterPage.OpenDetailPage (new PoiCardPage (Application.Current as Agent2GOApp, pMd));
+						app.MasterPage.OpenDetailPage (new PoiCardPage (app, pMd));
 					}else {
 						app.MasterPage.OpenDetailPage (new BrowserRPPage ("http://"+app.Properties ["serverUrl"].ToString ()+"/agent/mobiles/wallreportrouter.aspx?unm="+Uri.EscapeDataString(app.Properties["uName"].ToString())+"&psw="+Uri.EscapeDataString(app.Properties["uPass"].ToString())+"&id="+(e.Item as MapPin).Id+"&poiid="+pMd.Id.ToString (), (e.Item as MapPin).Title));
 					}
@@ -62,17 +62,17 @@ namespace Agent2GO.Pages
 							var colors = "#4FC3F7, #66BB6A, #FBC02D, #448AFF, #90A4AE, #FF5722, #9575CD, #C2185B, #43A047, #FF6D00".Split (new [] { ",", " " }, StringSplitOptions.RemoveEmptyEntries);
 							reports = Agent2GOApp.ServiceManager.GetPoiReports ((int)app.Properties ["cId"], (int)app.Properties ["uId"], md.Id);
 							List<MapPin> data = new List<MapPin> ();
-							int q = 0;
-							data.Add(new MapPin{Id=-98,Title="Mağaza Kimlik Bilgileri",DefaultPinColor=Color.FromHex (colors [0]),Avatar="http://agent.vendor.example/agent/togorpimg/handshk.png"});q++;
+							int colorIndex = 0;
+							data.Add(new MapPin{Id=-98,Title="Mağaza Kimlik Bilgileri",DefaultPinColor=Color.FromHex (colors [0]),Avatar="http://agent.vendor.example/agent/togorpimg/handshk.png"});colorIndex++;
 							for (int i = 0; i < reports.Length; i++) {
 								string[] records = reports [i].Split (';');
-								if (q > colors.Length - 1) {
-									q = 0;
+								if (colorIndex > colors.Length - 1) {
+									colorIndex = 0;
 								}
-								data.Add(new MapPin { Id=Convert.ToInt32(records[0]),Title=records[1].ToString(),DefaultPinColor =Color.FromHex (colors [q]),
+								data.Add(new MapPin { Id=Convert.ToInt32(records[0]),Title=records[1],DefaultPinColor =Color.FromHex (colors [colorIndex]),
 									Avatar="http://agent.vendor.example/agent/togorpimg/r"+Convert.ToString (app.Properties ["cId"])+"_"+Convert.ToInt32(records[0]).ToString ()+".png"
 								});
-								q++;
+								colorIndex++;
 							}
 							Device.BeginInvokeOnMainThread (() => {
 								lst.FlowItemsSource = data;

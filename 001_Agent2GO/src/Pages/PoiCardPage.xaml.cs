@@ -120,9 +120,9 @@ namespace Agent2GO.Pages
 				{
 					mConfig.Add(c.Description, async () =>
 					{
-						var czn = await DisplayAlert(app.language.MSG_DIALNUMBER,
+						var answer = await DisplayAlert(app.language.MSG_DIALNUMBER,
 							string.Format(app.language.MSG_WDIALNUM, c.Phone), app.language.MSG_YES, app.language.MSG_NO);
-						if (czn)
+						if (answer)
 						{
 							var dialer = DependencyService.Get<IDialer>();
 							if (dialer != null)
@@ -249,7 +249,7 @@ namespace Agent2GO.Pages
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				IsVisible = false
 			};
-			var mdetaiLayout = new Grid()
+			var mdetailLayout = new Grid()
 			{
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -298,7 +298,7 @@ namespace Agent2GO.Pages
 						}							 
 					},
 					mgrid,					
-					mdetaiLayout					
+					mdetailLayout					
 				}
 			};
 
@@ -321,10 +321,10 @@ namespace Agent2GO.Pages
 				{
 					for (int i = 0; i < reports.Length;i++)
 					{
-						var tmp = reports[i].Split(';');
-						mConfig.Add(tmp[1], () => app.MasterPage.OpenDetailPage(new BrowserRPPage("http://" + 
+						var reportFields = reports[i].Split(';');
+						mConfig.Add(reportFields[1], () => app.MasterPage.OpenDetailPage(new BrowserRPPage("http://" + 
 							app.Properties["serverUrl"] + "/agent/mobiles/wallreportrouter.aspx?unm=" +
-						Uri.EscapeDataString(app.Properties["uName"].ToString()) + "&psw=" + Uri.EscapeDataString(app.Properties["uPass"].ToString()) + "&id=" + tmp[0]+"&poiid="+pMd.Id,tmp[1])));
+						Uri.EscapeDataString(app.Properties["uName"].ToString()) + "&psw=" + Uri.EscapeDataString(app.Properties["uPass"].ToString()) + "&id=" + reportFields[0]+"&poiid="+pMd.Id,reportFields[1])));
 					}
 				}
 				UserDialogs.Instance.ActionSheet(mConfig);
@@ -408,8 +408,7 @@ namespace Agent2GO.Pages
 						var slst = Agent2GOApp.ServiceManager.GetPSDuties((int)app.Properties["cId"], md.Id,0);
 						if (slst.Count > 0)
 						{
-							var slist = new List<Card>();
-							slist = slst.OrderBy(o => o.Status).ToList();
+							var slist = slst.OrderBy(o => o.Status).ToList();
 							Device.BeginInvokeOnMainThread(() =>
 							{
 								try

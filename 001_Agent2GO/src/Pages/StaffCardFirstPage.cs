@@ -75,17 +75,17 @@ namespace Agent2GO.Pages
 							var colors = "#4FC3F7, #66BB6A, #FBC02D, #448AFF, #90A4AE, #FF5722, #9575CD, #C2185B, #43A047, #FF6D00".Split (new [] { ",", " " }, StringSplitOptions.RemoveEmptyEntries);
 							reports = Agent2GOApp.ServiceManager.GetStaffReports ( (int)app.Properties ["cId"], (int)app.Properties ["uId"], md.Id );
 							List<MapPin> data = new List<MapPin> ();
-							int q = 0;
-							data.Add(new MapPin{Id=-98,Title="Personel Kimlik Bilgileri",DefaultPinColor=Color.FromHex (colors [0]),Avatar="http://agent.vendor.example/agent/togorpimg/per.png"});q++;
+							int colorIndex = 0;
+							data.Add(new MapPin{Id=-98,Title="Personel Kimlik Bilgileri",DefaultPinColor=Color.FromHex (colors [0]),Avatar="http://agent.vendor.example/agent/togorpimg/per.png"});colorIndex++;
 							for (int i = 0; i < reports.Length; i++) {
 								string[] records = reports [i].Split (';');
-								if (q > colors.Length - 1) {
-									q = 0;
+								if (colorIndex > colors.Length - 1) {
+									colorIndex = 0;
 								}
-								data.Add(new MapPin { Id=Convert.ToInt32(records[0]),Title=records[1].ToString(),DefaultPinColor =Color.FromHex (colors [q]),
+								data.Add(new MapPin { Id=Convert.ToInt32(records[0]),Title=records[1],DefaultPinColor =Color.FromHex (colors [colorIndex]),
 									Avatar="http://agent.vendor.example/agent/togorpimg/r"+Convert.ToString (app.Properties ["cId"])+"_"+Convert.ToInt32(records[0]).ToString ()+".png"
 								});
-								q++;
+								colorIndex++;
 							}
 							Device.BeginInvokeOnMainThread (() => {
 								lst.FlowItemsSource = data;

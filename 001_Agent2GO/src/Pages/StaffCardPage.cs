@@ -178,16 +178,15 @@ namespace Agent2GO.Pages
                         
                         if (dlist.Count > 0)
                         {
-                            List<Card> slist = null;
-                            slist = dlist.OrderBy(o => o.Status).ToList();
+                            List<Card> slist = dlist.OrderBy(o => o.Status).ToList();
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 try
                                 {
                                     StackLayout vsl = new StackLayout { Spacing = 15, Padding = new Thickness(10), VerticalOptions = LayoutOptions.StartAndExpand };
-                                    foreach (Card p in slist)
+                                    foreach (Card card in slist)
                                     {
-                                        vsl.Children.Add(new CardView(p,false));
+                                        vsl.Children.Add(new CardView(card,false));
                                     }
                                     lstduties.Content = null;
                                     lstduties.Content = new StackLayout { Children = { vsl } };
