@@ -10,7 +10,7 @@ namespace Agent2GO.Droid
     {
         public static DataSet ConvertToDataSet(string pxmlfilename)
         {
-            DataSet lds = new DataSet();
+            DataSet dataSet = new DataSet();
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
 
@@ -23,34 +23,34 @@ namespace Agent2GO.Droid
                 doc.Load(xmlfilename);
                 using (XmlReader reader = new XmlNodeReader(doc))
                 {
-                    lds.ReadXml(reader);
+                    dataSet.ReadXml(reader);
                 }
             }
             doc = null;
-            return lds;
+            return dataSet;
         }
 
         public static DataSet StringToDataSet(string sdata)
         {
-            DataSet lds = new DataSet();
+            DataSet dataSet = new DataSet();
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(sdata);
             using (XmlReader reader = new XmlNodeReader(doc))
             {
-                lds.ReadXml(reader);
+                dataSet.ReadXml(reader);
             }
 
             sdata = null;
             System.GC.Collect();
-            return lds;
+            return dataSet;
         }    
         
         public static double StringToDouble(string val)
         {
-            CultureInfo prevCulture = System.Globalization.CultureInfo.CurrentCulture;
-            val = val.Replace(",", prevCulture.NumberFormat.CurrencyDecimalSeparator);
-            return Convert.ToDouble(val.Replace(".", prevCulture.NumberFormat.CurrencyDecimalSeparator));
+            CultureInfo currentCulture = System.Globalization.CultureInfo.CurrentCulture;
+            val = val.Replace(",", currentCulture.NumberFormat.CurrencyDecimalSeparator);
+            return Convert.ToDouble(val.Replace(".", currentCulture.NumberFormat.CurrencyDecimalSeparator));
         }
 
         public static bool FileExists(string pxmlfilename)

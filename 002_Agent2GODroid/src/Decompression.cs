@@ -24,12 +24,10 @@ namespace Agent2GO.Droid
                     {
                         byte[] data = new byte[0x800];
                         int read;
-                        long totalCount = 0;
 
                         while ((read = gzs.Read(data, 0, data.Length)) > 0)
                         {
                             decompressedMs.Write(data, 0, read);
-                            totalCount += read;
                         }
 
                         data = null;
@@ -59,23 +57,23 @@ namespace Agent2GO.Droid
                 return new byte[0];
             }
 
-            using (MemoryStream decompressedMs = new MemoryStream())
+            using (MemoryStream compressedMs = new MemoryStream())
             {
-                using (GZipStream gzs = new GZipStream(decompressedMs, CompressionMode.Compress))
+                using (GZipStream gzs = new GZipStream(compressedMs, CompressionMode.Compress))
                 {
-                    using (MemoryStream compressedMs = new MemoryStream()) 
+                    using (MemoryStream serializedMs = new MemoryStream()) 
                     {
                         BinaryFormatter bf = new BinaryFormatter();
-                        bf.Serialize(compressedMs, o);
+                        bf.Serialize(serializedMs, o);
 
-                        compressedMs.Position = 0;
+                        serializedMs.Position = 0;
 
-                        byte[] rawData = compressedMs.ToArray();
+                        byte[] rawData = serializedMs.ToArray();
 
                         gzs.Write(rawData, 0, rawData.Length);
                         gzs.Close();
 
-                        return decompressedMs.ToArray();
+                        return compressedMs.ToArray();
                     }                
                 }
             }

@@ -24,9 +24,9 @@ namespace Agent2GO.Droid
             hub = new NotificationHub(context.Resources.GetString(Resource.String.hub_name), cs, context);
 
         }
-        public static void Register(Context Context)
+        public static void Register(Context context)
         {
-            GcmClient.Register(Context, AzureGcmBroadcastReceiver.SENDER_IDS);
+            GcmClient.Register(context, AzureGcmBroadcastReceiver.SENDER_IDS);
         }
 
         public GcmService()
@@ -64,8 +64,6 @@ namespace Agent2GO.Droid
         {
             if (intent != null && intent.Extras != null)
             {
-                var test = intent.Extras.KeySet();
-
                 var message = intent.Extras.GetString("message");
                 if (!string.IsNullOrEmpty(message)) { this.CreateNotification(message); }
 
@@ -90,29 +88,29 @@ namespace Agent2GO.Droid
             var parts = message.Split('|');
             if (parts.Length > 2)
             {
-                var dt = parts[1].Split(':');
-                var tarih = new DateTime(Convert.ToInt32(dt[0]), Convert.ToInt32(dt[1]), Convert.ToInt32(dt[2]), Convert.ToInt32(dt[3]), Convert.ToInt32(dt[4]), 0);
+                var dateParts = parts[1].Split(':');
+                var tarih = new DateTime(Convert.ToInt32(dateParts[0]), Convert.ToInt32(dateParts[1]), Convert.ToInt32(dateParts[2]), Convert.ToInt32(dateParts[3]), Convert.ToInt32(dateParts[4]), 0);
 
                 if (MainActivity.CurrentActivity != null)
                 {
-                    var dif = DateTime.Now - tarih;
-                    var ret = "";
-                    if (dif.TotalDays >= 2)
+                    var age = DateTime.Now - tarih;
+                    var timeText = "";
+                    if (age.TotalDays >= 2)
                     {
-                        ret = string.Format("{0:dd.MM.yyyy}", tarih);
+                        timeText = string.Format("{0:dd.MM.yyyy}", tarih);
                     }
-                    else if (dif.TotalDays >= 1)
+                    else if (age.TotalDays >= 1)
                     {
-                        ret = "Dün";
+                        timeText = "Dün";
                     }
                     else
                     {
-                        ret = string.Format("{0:HH:mm}", tarih);
+                        timeText = string.Format("{0:HH:mm}", tarih);
                     }
 
-                    var ret2 = new MsgConv() { Color = Xamarin.Forms.Color.FromHex("#fff"), HO = Xamarin.Forms.LayoutOptions.StartAndExpand, Time = ret, Msg = parts[0].Split(new[] { ':' }, 3)[2], WhomId = Convert.ToInt32(parts[0].Split(':')[0]), WhomName = parts[0].Split(':')[1], Typ = Convert.ToInt32(parts[2]) };
+                    var chatMessage = new MsgConv() { Color = Xamarin.Forms.Color.FromHex("#fff"), HO = Xamarin.Forms.LayoutOptions.StartAndExpand, Time = timeText, Msg = parts[0].Split(new[] { ':' }, 3)[2], WhomId = Convert.ToInt32(parts[0].Split(':')[0]), WhomName = parts[0].Split(':')[1], Typ = Convert.ToInt32(parts[2]) };
 
-                    MainActivity.CurrentActivity.OnNotification(ret2);
+                    MainActivity.CurrentActivity.OnNotification(chatMessage);
                 }
                 else
                 {

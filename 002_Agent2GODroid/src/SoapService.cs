@@ -34,41 +34,38 @@ namespace Agent2GO.Droid
 
 		private string GetDeviceID()
 		{
-			string totalmac = "";
+			string deviceId = "";
 
-			string a1 = "";
+			string androidId = "";
 
-			string s1 = "";
-			string s2 = "";
+			string telephonyDeviceId = "";
+			string serial = "";
 
 			try
 			{
-				a1 = Android.Provider.Settings.Secure.GetString(activity.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
+				androidId = Android.Provider.Settings.Secure.GetString(activity.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
 			}
 			catch { }
 			try
 			{
-				s1 = ((Android.Telephony.TelephonyManager)activity.GetSystemService(Android.Content.Context.TelephonyService)).DeviceId;
+				telephonyDeviceId = ((Android.Telephony.TelephonyManager)activity.GetSystemService(Android.Content.Context.TelephonyService)).DeviceId;
 			}
 			catch { }
 			try
 			{
-				s2 = Android.OS.Build.Serial;
+				serial = Android.OS.Build.Serial;
 			}
-			catch (Exception exa)
-			{
-				var aa = exa.Message;
-			}
+			catch { }
 
 
-			if (a1 != null)
-				totalmac = a1.Trim();
-			if (s1 != null)
-				totalmac += s1.Trim();
-			if (s2 != null)
-				totalmac += s2.Trim();
+			if (androidId != null)
+				deviceId = androidId.Trim();
+			if (telephonyDeviceId != null)
+				deviceId += telephonyDeviceId.Trim();
+			if (serial != null)
+				deviceId += serial.Trim();
 
-			return totalmac;
+			return deviceId;
 		}
 
 		public bool CheckDeviceRegister(int pCId, int pUserId)
@@ -107,7 +104,7 @@ namespace Agent2GO.Droid
 			try
 			{
 				webService.Timeout = 5000;
-				string txt = webService.CheckServiceAvailable();
+				webService.CheckServiceAvailable();
 				tstOk = true;
 			}
 			catch
@@ -195,7 +192,7 @@ namespace Agent2GO.Droid
 					{
 						DataRow row = ds.Tables[0].Rows[x];
 
-						var v1 = new Data.MarkerData()
+						var marker = new Data.MarkerData()
 						{
 							Id = Convert.ToInt32(row["ID"]),
 							Description = Convert.ToString(row["DSC"]),
@@ -215,20 +212,20 @@ namespace Agent2GO.Droid
 							TVS = Convert.ToInt32(row["TVS"]),
 							SFID = Convert.ToInt32(row["SFID"]),
 							SFNM = Convert.ToString(row["SFNM"]),
-							IconData = (byte[])null
+							IconData = null
 						};
-						if (v1.Type == MarkerType.Merch)
+						if (marker.Type == MarkerType.Merch)
 						{
-							if (v1.Group1 != "Yönetici")
-								v1.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinMerchImage(Convert.ToString(row["ICO"])), "");
+							if (marker.Group1 != "Yönetici")
+								marker.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinMerchImage(Convert.ToString(row["ICO"])), "");
 							else
-								v1.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinAdminImage(Convert.ToString(row["ICO"])), "");
+								marker.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinAdminImage(Convert.ToString(row["ICO"])), "");
 						}
-						if (v1.Type == MarkerType.Bubble)
+						if (marker.Type == MarkerType.Bubble)
 						{
-							v1.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinBubbleImage(Convert.ToString(row["ICO"])), Convert.ToString(row["DSC"]));
+							marker.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinBubbleImage(Convert.ToString(row["ICO"])), Convert.ToString(row["DSC"]));
 						}
-						markerData.Add(v1);
+						markerData.Add(marker);
 					}
 				}
 			GC.Collect(0);
@@ -242,18 +239,18 @@ namespace Agent2GO.Droid
 			{
 				if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
 				{
-					int x = 1;
-					int inda = 0;
+					int pointNumber = 1;
+					int pointCount = 0;
 					int rowCount = ds.Tables[0].Rows.Count;
 					for (var i = 0; i < rowCount; i++)
 						if (Convert.ToInt32(ds.Tables[0].Rows[i]["ID"]) == -1)
-							inda += 1;
+							pointCount += 1;
 
 					for (int i = rowCount, n = 0; n < i; n++)
 					{
 						DataRow row = ds.Tables[0].Rows[n];
 
-						var v1 = new Data.MarkerCoords
+						var coords = new Data.MarkerCoords
 						{
 							Id = Convert.ToInt32(row["ID"]),
 							Type = (Convert.ToInt32(row["ID"]) != -1 ? MarkerType.Bubble : MarkerType.Point),
@@ -261,31 +258,31 @@ namespace Agent2GO.Droid
 							Lat = DataTools.StringToDouble(row["LAT"].ToString()),
 							Lng = DataTools.StringToDouble(row["LNG"].ToString())
 						};
-						if (v1.Type == MarkerType.Point)
+						if (coords.Type == MarkerType.Point)
 						{
-							string s = "";
-							if (x < 10)
-								s = "  " + x + "    ";
-							else if (x < 100)
-								s = " " + x + "   ";
+							string paddedNumber = "";
+							if (pointNumber < 10)
+								paddedNumber = "  " + pointNumber + "    ";
+							else if (pointNumber < 100)
+								paddedNumber = " " + pointNumber + "   ";
 							else
-								s = x + "  ";
+								paddedNumber = pointNumber + "  ";
 
-							if (x == 1)
-								v1.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, Resource.Drawable.alt, s + string.Format("{0:HH:mm}", Convert.ToDateTime(row["UPD"])));
-							else if (x == inda)
-								v1.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, Resource.Drawable.alt, s + string.Format("{0:HH:mm}", Convert.ToDateTime(row["UPD"])));
+							if (pointNumber == 1)
+								coords.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, Resource.Drawable.alt, paddedNumber + string.Format("{0:HH:mm}", Convert.ToDateTime(row["UPD"])));
+							else if (pointNumber == pointCount)
+								coords.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, Resource.Drawable.alt, paddedNumber + string.Format("{0:HH:mm}", Convert.ToDateTime(row["UPD"])));
 							else
-								v1.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, Resource.Drawable.alt, s + string.Format("{0:HH:mm}", Convert.ToDateTime(row["UPD"])));
+								coords.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, Resource.Drawable.alt, paddedNumber + string.Format("{0:HH:mm}", Convert.ToDateTime(row["UPD"])));
 
-							x++;
+							pointNumber++;
 						}
 						else
 						{
-							v1.Description = Convert.ToString(row["DSC"]);
-							v1.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinBubbleImage(Convert.ToString(row["ICO"])), v1.Description);
+							coords.Description = Convert.ToString(row["DSC"]);
+							coords.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinBubbleImage(Convert.ToString(row["ICO"])), coords.Description);
 						}
-						pointData.Add(v1);
+						pointData.Add(coords);
 					}
 				}
 			}
@@ -343,10 +340,7 @@ namespace Agent2GO.Droid
 			{
 				webService.SendGPSPosition(pCId, pUserId, pLat, pLong);
 			}
-			catch (System.Exception ex)
-			{
-				var z = ex.Message;
-			}
+			catch { }
 		}
 
 		public List<ChatConvUser> GetChatUsersHistorySum(int pCId, int pUserId)
@@ -362,7 +356,7 @@ namespace Agent2GO.Droid
 					for (int i = rowCount, x = 0; x < i; x++)
 					{
 						DataRow row = ds.Tables[0].Rows[x];
-						var cc = new ChatConvUser()
+						var chatUser = new ChatConvUser()
 						{
 							Id = Convert.ToInt32(row["WH"]),
 							Description = row["Description"].ToString(),
@@ -370,15 +364,15 @@ namespace Agent2GO.Droid
 							Avatar = string.Format("http://{0}/agent2gors/reqimg.aspx?avt={1}&cid={2}",
 								 server, Convert.ToInt32(row["WH"]), pCId)
 						};
-						string tm1 = "";
-						var aa = DateTime.Now - Convert.ToDateTime(row["CDT"]);
-						if (aa.TotalDays >= 2) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(row["CDT"]));
-						else if (aa.TotalDays >= 1) tm1 = "Dün";
-						else tm1 = string.Format("{0:HH:mm}", Convert.ToDateTime(row["CDT"]));
+						string timeText = "";
+						var age = DateTime.Now - Convert.ToDateTime(row["CDT"]);
+						if (age.TotalDays >= 2) timeText = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(row["CDT"]));
+						else if (age.TotalDays >= 1) timeText = "Dün";
+						else timeText = string.Format("{0:HH:mm}", Convert.ToDateTime(row["CDT"]));
 
-						cc.Add1 = tm1;
+						chatUser.Add1 = timeText;
 
-						list.Add(cc);
+						list.Add(chatUser);
 					}
 				}
 			return list;
@@ -397,26 +391,26 @@ namespace Agent2GO.Droid
 					for (int i = rowCount, x = 0; x < i; x++)
 					{
 						DataRow row = ds.Tables[0].Rows[x];
-						var z = new MsgConv() { Msg = Convert.ToString(row["MSG"]), Typ = Convert.ToInt32(row["TYP"]) };
-						if (z.Typ == 0)
+						var message = new MsgConv() { Msg = Convert.ToString(row["MSG"]), Typ = Convert.ToInt32(row["TYP"]) };
+						if (message.Typ == 0)
 						{
-							z.Color = Color.FromHex("#fff");
-							z.HO = LayoutOptions.StartAndExpand;
+							message.Color = Color.FromHex("#fff");
+							message.HO = LayoutOptions.StartAndExpand;
 						}
 						else
 						{
-							z.Color = Color.FromHex("#d6efd3");
-							z.HO = LayoutOptions.EndAndExpand;
+							message.Color = Color.FromHex("#d6efd3");
+							message.HO = LayoutOptions.EndAndExpand;
 						}
-						string tm1 = "";
-						var aa = DateTime.Now - Convert.ToDateTime(row["CDT"]);
-						if (aa.TotalDays >= 2) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(row["CDT"]));
-						else if (aa.TotalDays >= 1) tm1 = "Dün";
-						else tm1 = string.Format("{0:HH:mm}", Convert.ToDateTime(row["CDT"]));
+						string timeText = "";
+						var age = DateTime.Now - Convert.ToDateTime(row["CDT"]);
+						if (age.TotalDays >= 2) timeText = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(row["CDT"]));
+						else if (age.TotalDays >= 1) timeText = "Dün";
+						else timeText = string.Format("{0:HH:mm}", Convert.ToDateTime(row["CDT"]));
 
-						z.Time = tm1;
+						message.Time = timeText;
 
-						list.Add(z);
+						list.Add(message);
 					}
 				}
 			return list;
@@ -432,14 +426,14 @@ namespace Agent2GO.Droid
 
 			try
 			{
-				Agent2GoService.CHATINFO ret = webService.CheckChatActiveNotifications(pCId, pUserId);
-				if (ret != null)
+				Agent2GoService.CHATINFO chatInfo = webService.CheckChatActiveNotifications(pCId, pUserId);
+				if (chatInfo != null)
 				{
 					msgConv = new MsgConv()
 					{
-						WhomId = ret.WhomId,
-						WhomName = ret.WhomName,
-						Msg = ret.Msg,
+						WhomId = chatInfo.WhomId,
+						WhomName = chatInfo.WhomName,
+						Msg = chatInfo.Msg,
 						Typ = 0
 					};
 					if (msgConv.Typ == 0)
@@ -452,13 +446,13 @@ namespace Agent2GO.Droid
 						msgConv.Color = Color.FromHex("#d6efd3");
 						msgConv.HO = LayoutOptions.EndAndExpand;
 					}
-					string tm1 = "";
-					var aa = DateTime.Now - Convert.ToDateTime(ret.WDate);
-					if (aa.TotalDays >= 2) tm1 = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(ret.WDate));
-					else if (aa.TotalDays >= 1) tm1 = "Dün";
-					else tm1 = string.Format("{0:HH:mm}", Convert.ToDateTime(ret.WDate));
+					string timeText = "";
+					var age = DateTime.Now - Convert.ToDateTime(chatInfo.WDate);
+					if (age.TotalDays >= 2) timeText = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(chatInfo.WDate));
+					else if (age.TotalDays >= 1) timeText = "Dün";
+					else timeText = string.Format("{0:HH:mm}", Convert.ToDateTime(chatInfo.WDate));
 
-					msgConv.Time = tm1;
+					msgConv.Time = timeText;
 				}
 			}
 			catch { }
@@ -472,7 +466,7 @@ namespace Agent2GO.Droid
 
 		public List<Card> GetUserDuties(int pCId, int pUserId)
 		{
-			List<Data.Card> ukList = new List<Data.Card>();
+			List<Data.Card> cards = new List<Data.Card>();
 
 			using (DataSet ds = DataTools.StringToDataSet(
 				(string)DeCompression.ToObject(
@@ -482,7 +476,7 @@ namespace Agent2GO.Droid
 					for (int i = ds.Tables[0].Rows.Count, x = 0; x < i; x++)
 					{
 						DataRow row = ds.Tables[0].Rows[x];
-						var z = new Data.Card
+						var card = new Data.Card
 						{
 							Id = Convert.ToInt32(row["ID"]),
 							Title = Convert.ToString(row["DSC"]),
@@ -493,33 +487,33 @@ namespace Agent2GO.Droid
 							Status = Convert.ToInt32(row["STS"]) == 0 ? CardStatus.Pending : (Convert.ToInt32(row["STS"]) == 1 ? CardStatus.Completed : CardStatus.Unresolved)
 						};
 
-						TimeSpan aa = DateTime.Now - Convert.ToDateTime(row["CRT"]);
-						z.DirationInMinutes = Convert.ToString((int)aa.TotalDays) + " gün önce";
-						z.StatusMessage = z.Status == CardStatus.Pending ? "Bekliyor" : (z.Status == CardStatus.Completed ? "Tamamlandı" : "Reddedildi");
-						z.StatusMessageFileSource = z.Status == CardStatus.Pending ? Agent2GO.Templates.StyleKit.Icons.Alert :
-							(z.Status == CardStatus.Completed ? Agent2GO.Templates.StyleKit.Icons.Completed : Agent2GO.Templates.StyleKit.Icons.Unresolved);
+						TimeSpan age = DateTime.Now - Convert.ToDateTime(row["CRT"]);
+						card.DirationInMinutes = Convert.ToString((int)age.TotalDays) + " gün önce";
+						card.StatusMessage = card.Status == CardStatus.Pending ? "Bekliyor" : (card.Status == CardStatus.Completed ? "Tamamlandı" : "Reddedildi");
+						card.StatusMessageFileSource = card.Status == CardStatus.Pending ? Agent2GO.Templates.StyleKit.Icons.Alert :
+							(card.Status == CardStatus.Completed ? Agent2GO.Templates.StyleKit.Icons.Completed : Agent2GO.Templates.StyleKit.Icons.Unresolved);
 
-						if (aa.TotalDays < 1)
+						if (age.TotalDays < 1)
 						{
-							if (aa.TotalHours < 1)
+							if (age.TotalHours < 1)
 							{
-								z.DirationInMinutes = Convert.ToString((int)aa.TotalMinutes) + " dakika önce";
+								card.DirationInMinutes = Convert.ToString((int)age.TotalMinutes) + " dakika önce";
 							}
 							else
 							{
-								z.DirationInMinutes = Convert.ToString((int)aa.TotalHours) + " saat önce";
+								card.DirationInMinutes = Convert.ToString((int)age.TotalHours) + " saat önce";
 							}
 						}
-						ukList.Add(z);
+						cards.Add(card);
 
 					}
 				}
-			return ukList;
+			return cards;
 		}
 
 		public List<Card> GetPSDuties(int pCId, int pRecId, int pType)
 		{
-			List<Card> ukList = new List<Data.Card>();
+			List<Card> cards = new List<Data.Card>();
 			var rs = (ArrayList)DeCompression.ToObject(
 				webService.GetPSDuties(pCId, pRecId, pType));
 			if (rs == null)
@@ -537,7 +531,7 @@ namespace Agent2GO.Droid
 						DataRow row = ds.Tables[0].Rows[x];
 
 
-						var chk1 = false;
+						var includeDuty = false;
 						using (DataSet ds1 = DataTools.StringToDataSet(dutypoilist[1]))
 						{
 							if (ds1.Tables.Count > 0)
@@ -546,22 +540,22 @@ namespace Agent2GO.Droid
 								{
 									if (pType == 1)
 									{
-										var chk2 = false;
+										var dutyLinked = false;
 										for (int j = 0; j < ds1.Tables[0].Rows.Count; j++)
 										{
 											if (Convert.ToInt32(ds1.Tables[0].Rows[j]["dutyid"]) == Convert.ToInt32(row["ID"]))
 											{
-												chk2 = true;
+												dutyLinked = true;
 												if (Convert.ToInt32(ds1.Tables[0].Rows[j]["poiid"]) != -1)
 												{
 
-													chk1 = true;
+													includeDuty = true;
 													break;
 												}
 											}
 										}
-										if (chk2 == false)
-											chk1 = true;
+										if (dutyLinked == false)
+											includeDuty = true;
 
 									}
 									else
@@ -570,7 +564,7 @@ namespace Agent2GO.Droid
 											if (Convert.ToInt32(ds1.Tables[0].Rows[j]["dutyid"]) == Convert.ToInt32(row["ID"]) &&
 												Convert.ToInt32(ds1.Tables[0].Rows[j]["poiid"]) == pRecId)
 											{
-												chk1 = true;
+												includeDuty = true;
 												break;
 											}
 									}
@@ -579,7 +573,7 @@ namespace Agent2GO.Droid
 								{
 									if (pType == 1)
 									{
-										chk1 = true;
+										includeDuty = true;
 									}
 								}
 							}
@@ -587,13 +581,13 @@ namespace Agent2GO.Droid
 							{
 								if (pType == 1)
 								{
-									chk1 = true;
+									includeDuty = true;
 								}
 							}
 						}
-						if (chk1 == true)
+						if (includeDuty == true)
 						{
-							var z = new Data.Card
+							var card = new Data.Card
 							{
 								Id = Convert.ToInt32(row["ID"]),
 								Title = Convert.ToString(row["DSC"]),
@@ -604,29 +598,29 @@ namespace Agent2GO.Droid
 								Status = Convert.ToInt32(row["STS"]) == 0 ? CardStatus.Pending : (Convert.ToInt32(row["STS"]) == 1 ? CardStatus.Completed : CardStatus.Unresolved)
 							};
 
-							TimeSpan aa = DateTime.Now - Convert.ToDateTime(row["CRT"]);
-							z.DirationInMinutes = Convert.ToString((int)aa.TotalDays) + " gün önce";
-							z.StatusMessage = z.Status == CardStatus.Pending ? "Bekliyor" : (z.Status == CardStatus.Completed ? "Tamamlandı" : "Reddedildi");
-							z.StatusMessageFileSource = z.Status == CardStatus.Pending ? Agent2GO.Templates.StyleKit.Icons.Alert :
-								(z.Status == CardStatus.Completed ? Agent2GO.Templates.StyleKit.Icons.Completed : Agent2GO.Templates.StyleKit.Icons.Unresolved);
+							TimeSpan age = DateTime.Now - Convert.ToDateTime(row["CRT"]);
+							card.DirationInMinutes = Convert.ToString((int)age.TotalDays) + " gün önce";
+							card.StatusMessage = card.Status == CardStatus.Pending ? "Bekliyor" : (card.Status == CardStatus.Completed ? "Tamamlandı" : "Reddedildi");
+							card.StatusMessageFileSource = card.Status == CardStatus.Pending ? Agent2GO.Templates.StyleKit.Icons.Alert :
+								(card.Status == CardStatus.Completed ? Agent2GO.Templates.StyleKit.Icons.Completed : Agent2GO.Templates.StyleKit.Icons.Unresolved);
 
-							if (aa.TotalDays < 1)
+							if (age.TotalDays < 1)
 							{
-								if (aa.TotalHours < 1)
+								if (age.TotalHours < 1)
 								{
-									z.DirationInMinutes = Convert.ToString((int)aa.TotalMinutes) + " dakika önce";
+									card.DirationInMinutes = Convert.ToString((int)age.TotalMinutes) + " dakika önce";
 								}
 								else
 								{
-									z.DirationInMinutes = Convert.ToString((int)aa.TotalHours) + " saat önce";
+									card.DirationInMinutes = Convert.ToString((int)age.TotalHours) + " saat önce";
 								}
 							}
 
-							ukList.Add(z);
+							cards.Add(card);
 						}
 					}
 				}
-			return ukList;
+			return cards;
 		}
 
 		public void AddDuty(int pCId, int pUserId, int pExId, string pDescription, string pMsg, DateTime pStartDate, DateTime pEndDate,
@@ -778,7 +772,7 @@ namespace Agent2GO.Droid
 					{
 						DataRow row = ds.Tables[0].Rows[x];
 
-						var v1 = new Data.MarkerData()
+						var marker = new Data.MarkerData()
 						{
 							Id = pMarkerId,
 							Description = Convert.ToString(row["DSC"]),
@@ -796,13 +790,13 @@ namespace Agent2GO.Droid
 							Type = (MarkerType)Convert.ToInt32(row["MRT"]),
 							SFID = Convert.ToInt32(row["SFID"]),
 							SFNM = Convert.ToString(row["SFNM"]),
-							IconData = (byte[])null
+							IconData = null
 						};
-						if (v1.Type == MarkerType.Bubble)
+						if (marker.Type == MarkerType.Bubble)
 						{
-							v1.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinBubbleImage(Convert.ToString(row["ICO"])), Convert.ToString(row["DSC"]));
+							marker.IconData = ImageUtils.drawTextToBitmap(Agent2GOApp.ServiceManager._context as Android.App.Activity, GetPinBubbleImage(Convert.ToString(row["ICO"])), Convert.ToString(row["DSC"]));
 						}
-						markerData.Add(v1);
+						markerData.Add(marker);
 					}
 				}
 			GC.Collect(0);

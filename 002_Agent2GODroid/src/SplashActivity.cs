@@ -13,8 +13,8 @@ namespace Agent2GO.Droid
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            Intent activity = new Intent(this, typeof(MainActivity));
-            StartActivity(activity);
+            Intent intent = new Intent(this, typeof(MainActivity));
+            StartActivity(intent);
             Finish();                        
         }
     }
