@@ -1,4 +1,4 @@
-// Stand-in for the Java push-hub library (the jar behind 003_WindowsAzureMessaging), written in C#
+// Stand-in for the Java push-hub library (the jar behind WindowsAzure.Messaging), written in C#
 // under its Java names so that the JNI runtime stand-in can call it. The hub's network service
 // can't be had: registrations are kept on this device, per hub, and written to the device log.
 using System;
