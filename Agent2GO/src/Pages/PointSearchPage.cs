@@ -108,18 +108,7 @@ namespace Agent2GO.Pages
                         app.MasterPage.Detail.Navigation.PopAsync();
                         if (app.ActivePage is MapPage)
                         {
-                            try
-                            {
-                                var tmpData = Agent2GOApp.ServiceManager.GetMarkerDataById((int)app.Properties["cId"], (e.SelectedItem as MapPin).Id,((e.SelectedItem as MapPin).Type == MarkerType.User)? 1 : 0);
-                                if (tmpData.Count == 1)
-                                {
-                                    (e.SelectedItem as MapPin).Data = tmpData[0];
-                                }
-                            }
-                            catch (Exception ex)
-                            {
-                                ShowError(ex.Message);
-                            }
+                            LoadMarkerData(e.SelectedItem as MapPin);
                             (app.ActivePage as MapPage).ShowUserPinInfoPanel(e.SelectedItem as MapPin); 
                         }                     
                     }
@@ -130,18 +119,7 @@ namespace Agent2GO.Pages
                         app.MasterPage.Detail.Navigation.PopAsync();
                         if (app.ActivePage is MapPage)
                         {
-                            try
-                            {
-                                var tmpData = Agent2GOApp.ServiceManager.GetMarkerDataById((int)app.Properties["cId"], (e.SelectedItem as MapPin).Id, ((e.SelectedItem as MapPin).Type == MarkerType.User) ? 1 : 0);
-                                if (tmpData.Count == 1)
-                                {
-                                    (e.SelectedItem as MapPin).Data = tmpData[0];
-                                }
-                            }
-                            catch (Exception ex)
-                            {
-                                ShowError(ex.Message);
-                            }
+                            LoadMarkerData(e.SelectedItem as MapPin);
                             (app.ActivePage as MapPage).ShowPoiPinInfoPanel(e.SelectedItem as MapPin);
                         }
                     }
@@ -169,6 +147,23 @@ namespace Agent2GO.Pages
                 config.Add("Km Azalan", () => { SetOrder(3); }, null);
                 UserDialogs.Instance.ActionSheet(config);
             }, ToolbarItemOrder.Default, 0));
+        }
+
+        // Fetches the chosen pin's marker data; when the service fails, the error is shown and the pin keeps what it has.
+        void LoadMarkerData(MapPin pin)
+        {
+            try
+            {
+                var tmpData = Agent2GOApp.ServiceManager.GetMarkerDataById((int)app.Properties["cId"], pin.Id, (pin.Type == MarkerType.User) ? 1 : 0);
+                if (tmpData.Count == 1)
+                {
+                    pin.Data = tmpData[0];
+                }
+            }
+            catch (Exception ex)
+            {
+                ShowError(ex.Message);
+            }
         }
 
         private void SetOrder(int pOType)
